@@ -1,6 +1,4 @@
 using System.Windows.Forms;
-using ValdaLor.Clients.Base;
-using ValdaLor.Clients.Cl3ClientLib;
 using ValdaLor.Clients.ClientAPI.Models;
 using ValdaLor.Clients.Transactions;
 using Newtonsoft.Json;
@@ -25,6 +23,16 @@ namespace ValdaLor.Clients
         /// <summary>
         /// Ваучер (заповнення тексту)
         /// </summary>
-        Voucher = 2
+        Voucher = 2,
+
+        /// <summary>
+        /// Фіксована сума (AmountMin == AmountMax)
+        /// </summary>
+        Fixed = 3,
+
+        /// <summary>
+        /// Довільна сума в межах AmountMin..AmountMax
+        /// </summary>
+        Variable = 4
     }
 }

@@ -118,7 +118,7 @@ namespace ValdaLor.Clients
                         {
                             OrderCollection orders = JsonConvert.DeserializeObject<OrderCollection>(Encoding.UTF8.GetString(data));
 
-                            if (orders.Orders.Length > 0)
+                            if (orders.Orders?.Length > 0)
                             {
                                 ProcessOrder(orders);
                             }
@@ -459,6 +459,7 @@ namespace ValdaLor.Clients
                     if (cnt % 50 == 0)
                         Application.DoEvents();
                 }
+                loadingIndicator.Close();
             }))
             { IsBackground = true };
 

@@ -120,7 +120,7 @@ namespace ValdaLor.Clients
 			}
 			else
 			{
-				MainForm.Instance.commander.Close();
+				MainForm.Instance.commander?.Close();
 			}
 			base.DialogResult = DialogResult.OK;
 		}

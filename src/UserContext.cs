@@ -170,7 +170,7 @@ namespace ValdaLor.Clients {
         /// <summary>
         /// Линуксовая ОС (отключение системы)
         /// </summary>
-        public static bool IsLinuxOS { get; set; }
+        public static bool IsLinuxOS { get; set; } = Environment.OSVersion.Platform == PlatformID.Unix;
         /// <summary>
         /// Параметры для оформлении интрефейса
         /// </summary>
@@ -371,6 +371,6 @@ namespace ValdaLor.Clients {
         /// <summary>
         /// Версия терминала
         /// </summary>
-        public static string Version { get; set; }
+        public static string Version { get; set; } = typeof( UserContext ).Assembly.GetName().Version.ToString();
     }
 }

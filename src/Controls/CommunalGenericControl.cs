@@ -1,5 +1,4 @@
 using ValdaLor.Clients.ClientAPI.Models;
-using ValdaLor.Clients.Controls.Properties;
 using ValdaLor.Services.Common;
 using System;
 using System.ComponentModel;

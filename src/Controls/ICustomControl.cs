@@ -1,7 +1,5 @@
-using ValdaLor.Clients.Base;
 using ValdaLor.Clients.ClientAPI.Models;
 using ValdaLor.Clients.Controls;
-using ValdaLor.Clients.Managers;
 using ValdaLor.Services.Common;
 using ValdaLor.Services.Public;
 using Newtonsoft.Json.Linq;

@@ -13,17 +13,17 @@ namespace ValdaLor.Clients.Providers
 
         public void Login(string login, int objectId, string password)
         {
-            HostClientTest.getInstance().ApiPath = ConfigurationManager.AppSettings["ApiUrl"];
+            HostClient.getInstance().ApiPath = ConfigurationManager.AppSettings["ApiUrl"];
 
-            HostClientTest.getInstance().SignIn(login, objectId, password, () => SignInSuccessful());
+            HostClient.getInstance().SignIn(login, objectId, password, () => SignInSuccessful());
         }
         private void SignInSuccessful()
         {
             UserContext.IsLogged = true;
-            UserContext.UserName = HostClientTest.getInstance().loginSession.UserName;
-            UserContext.UserId = HostClientTest.getInstance().loginSession.UserId;
-            UserContext.ObjectSystem = HostClientTest.getInstance().loginSession.ObjectSystem;
-            UserContext.CollectSessionId = HostClientTest.getInstance().loginSession.CollectSessionId;
+            UserContext.UserName = HostClient.getInstance().loginSession.UserName;
+            UserContext.UserId = HostClient.getInstance().loginSession.UserId;
+            UserContext.ObjectSystem = HostClient.getInstance().loginSession.ObjectSystem;
+            UserContext.CollectSessionId = HostClient.getInstance().loginSession.CollectSessionId;
 
             loadCertificate();
         }
@@ -33,7 +33,7 @@ namespace ValdaLor.Clients.Providers
             tries++;
             try
             {
-                HostClientTest.getInstance().LoadCert();
+                HostClient.getInstance().LoadCert();
             }
             catch (Exception)
             {                 

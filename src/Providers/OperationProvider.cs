@@ -108,6 +108,16 @@ namespace ValdaLor.Clients.Providers
             return client.GetOperationParameters(transactionId);
         }
 
+        public TransactionRecalculation GetTransactionRecalculation(long transactionId)
+        {
+            return client.GetTransactionRecalculation(transactionId);
+        }
+
+        public List<ClientServiceInfo> ClientServicesGet(string msisdn)
+        {
+            return client.ClientServicesGet(msisdn);
+        }
+
         public List<ErrorMessage> GetErrorMessages(string lang = "uk")
         {
             List<ErrorMessage> list =  client.GetErrorMessages(lang);
@@ -135,7 +145,7 @@ namespace ValdaLor.Clients.Providers
                 // becomes ServicesVersion, so the value follows both the set and the order of the
                 // services.
                 string servicesCrc = String.Join(" ", UserContext.ActiveServices.Select(i => ((int)i).ToString()).ToArray());
-                ICSharpCode.SharpZipLib.Checksums.Crc32 crc = new ICSharpCode.SharpZipLib.Checksums.Crc32();
+                ICSharpCode.SharpZipLib.Checksum.Crc32 crc = new ICSharpCode.SharpZipLib.Checksum.Crc32();
                 crc.Update(Encoding.UTF8.GetBytes(servicesCrc));
                
                 // crc.Value is cast to int and printed as hex. A value such as 0x1A2B prints
@@ -220,11 +230,11 @@ namespace ValdaLor.Clients.Providers
         /// Each instance takes the client from getInstance. DoTransaction also reads the client's
         /// certResponse to get the signing certificate.
         /// </summary>
-        WinHost.Client.HostClientTest client = WinHost.Client.HostClientTest.getInstance() ;
+        WinHost.Client.HostClient client = WinHost.Client.HostClient.getInstance() ;
         /// <summary>
         /// Changes request.Items in place. The casts require Items to be a List&lt;Item&gt; and Sum
         /// to be a List&lt;Sum&gt;; any other type throws InvalidCastException. Non-payment
-        /// requests are sent with none of the four removed items.
+        /// requests are sent with none of the removed items, the signature items of an earlier request included.
         /// </summary>
         public ValdaLor.Services.Public.TransactionResponse DoTransaction(ValdaLor.Services.Public.TransactionRequest request, int timeout = 100)
         {
@@ -232,12 +242,14 @@ namespace ValdaLor.Clients.Providers
             ((List<Item>)(request.Items)).RemoveAll(item => item.Name == "CollectUserId");
             ((List<Item>)(request.Items)).RemoveAll(item => item.Name == "Sign");
             ((List<Item>)(request.Items)).RemoveAll(item => item.Name == "SignTimeStamp");
+            ((List<Item>)(request.Items)).RemoveAll(item => item.Name == "AvtorBuffer" || item.Name == "AvtorSign");
             
             // Only payments are signed. The signed string is
             // RequestId;System;ServiceId;ObjectId;amount;date;account. The amount comes from the
-            // first cash or voucher Sum, formatted "##.00" in invariant culture: 150.5 gives
-            // "150.50" and 0.5 gives ".50". With no such Sum, Find returns null and the method
-            // throws. A missing Account item leaves the string ending in ';'.
+            // first cash or voucher Sum, else from the first Sum (a cashless batch or basket
+            // payment), and is 0 with no Sum at all (a prepared order), formatted "##.00" in
+            // invariant culture: 150.5 gives "150.50" and 0.5 gives ".50". A missing Account item
+            // leaves the string ending in ';'.
             if(request.Operation == TransactionOperation.Payment)
             {
                 // TerminalCode для шифрования  
@@ -248,7 +260,7 @@ namespace ValdaLor.Clients.Providers
                             + string.Format("{0};", request.System)
                             + string.Format("{0};", request.ServiceId)
                             + string.Format("{0};", request.ObjectId)
-                            + ((List<Sum>)request.Sum).Find(s => s.PaymentType == PaymentType.Cash || s.PaymentType == PaymentType.Voucher).Amount.ToString("##.00", System.Globalization.CultureInfo.InvariantCulture) + ";"
+                            + ((((List<Sum>)request.Sum)?.Find(s => s.PaymentType == PaymentType.Cash || s.PaymentType == PaymentType.Voucher) ?? request.Sum?.FirstOrDefault())?.Amount ?? 0m).ToString("##.00", System.Globalization.CultureInfo.InvariantCulture) + ";"
                             + request.DateInput.ToString("yyyy-MM-dd HH:mm:ss") + ";"
                             +( (List<Item>)request.Items).Find(e => e.Name == "Account")?.Value;
 

@@ -1,12 +1,9 @@
-using ValdaLor.Clients.Web.Services.Logic;
 using System;
 using System.IO.Ports;
 using System.IO;
 using System.Collections.Generic;
 using System.Net.NetworkInformation;
 using System.Windows.Forms;
-using ValdaLor.Clients.Hardware;
-using ValdaLor.Clients.Licensing;
 using System.Text;
 using System.Net.Sockets;
 using System.Net;
@@ -164,7 +161,7 @@ namespace ValdaLor.Clients.TCPServer
                                 {
                                     Console.WriteLine("=====Handshaking from client=====\n{0}", clientMsg);
 
-                                    string swk = System.Text.RegularExpressions.Regex.Match(clientMsg, "Sec-WebSocket-Key: (.*)").Groups[1].Value.Trim();
+                                    string swk = System.Text.RegularExpressions.Regex.Match(clientMsg, "Sec-WebSocket-Key: (.*)", System.Text.RegularExpressions.RegexOptions.IgnoreCase).Groups[1].Value.Trim();
                                     string swka = swk + "258EAFA5-E914-47DA-95CA-C5AB0DC85B11";
                                     byte[] swkaSha1 = System.Security.Cryptography.SHA1.Create().ComputeHash(Encoding.UTF8.GetBytes(swka));
                                     string swkaSha1Base64 = Convert.ToBase64String(swkaSha1);

@@ -2,8 +2,6 @@ using ValdaLor.Clients.ClientAPI.Models;
 using ValdaLor.Clients.ClientAPI.UserControl;
 using ValdaLor.Clients.Providers;
 using ValdaLor.Clients.Transactions.Recalculation;
-using ValdaLor.Clients.Transactions.Wallet;
-using ValdaLor.GardaTro.Materials.Contracts;
 using ValdaLor.Services.Common;
 using ValdaLor.Services.Public;
 using System;

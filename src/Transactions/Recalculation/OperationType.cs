@@ -1,13 +1,9 @@
 using ValdaLor.Services.Common;
 using Newtonsoft.Json;
-using ValdaLor.Clients.Base;
 using ValdaLor.Clients.ClientAPI.Models;
 using ValdaLor.Clients.Controls;
-using ValdaLor.Clients.Managers;
-using ValdaLor.Clients.Recalculation;
 using ValdaLor.Clients.Transactions;
 using ValdaLor.Services.Public;
-using ValdaLor.Services.Transactions.Models;
 // ReSharper disable ConvertClosureToMethodGroup
 // ReSharper disable DelegateSubtraction
 // ReSharper disable HeuristicUnreachableCode

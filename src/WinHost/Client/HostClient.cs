@@ -63,15 +63,11 @@ namespace WinHost.Client
             var requestByteArray = Serialize<Trequest>(data);
 
             request.ContentLength = requestByteArray.Length;
-            using (Stream requestStream = request.GetRequestStream())
-            {
-                requestStream.Write(requestByteArray, 0, requestByteArray.Length);
-            }
 
             Logger.FileWrite("Request: " + request.Method + " " + uri);
             Logger.FileWrite("Authorization: " + (loginSession != null ? "Bearer ***" : string.Empty));
             Logger.FileWrite(Utils.SerializeObjToString<Trequest>(data));
-            var response = Request<Tresponse>(request);
+            var response = Request<Tresponse>(request, requestByteArray);
 
             return response;
         }
@@ -105,7 +101,7 @@ namespace WinHost.Client
         }
 
 
-        private Tresponse Request<Tresponse>(HttpWebRequest request) where Tresponse : class
+        private Tresponse Request<Tresponse>(HttpWebRequest request, byte[] requestByteArray = null) where Tresponse : class
         {
             request.UserAgent = "WinTerminal";
             request.ContentType = "application/json";
@@ -130,6 +126,13 @@ namespace WinHost.Client
 
                 request.Proxy = PROXY;
             }
+
+            // The body goes last: headers and proxy can't be set once writing has started.
+            if (requestByteArray != null)
+                using (Stream requestStream = request.GetRequestStream())
+                {
+                    requestStream.Write(requestByteArray, 0, requestByteArray.Length);
+                }
 
 
             try
@@ -285,9 +288,9 @@ namespace WinHost.Client
         #endregion
         #region Collection
 
-        public ValdaLor.Services.Public.ItemCollection GetOperationParameters(long operationId)
+        public ItemCollectionResponse GetOperationParameters(long operationId)
         {
-            var response = getInstance().GetRequest<ValdaLor.Services.Public.ItemCollection>(ApiPath + "Collection/GetOperationParameters?operationId=" + operationId);
+            var response = getInstance().GetRequest<ItemCollectionResponse>(ApiPath + "Collection/GetOperationParameters?operationId=" + operationId);
             return response;
         }
 
@@ -330,6 +333,16 @@ namespace WinHost.Client
         }
 
         #endregion
+
+        #region Transaction
+        public String DoCancel(String trId)
+        {
+            string path = ApiPath + "Transaction/DoCancel?transactionId=" + trId;
+
+            var response = getInstance().GetRequest<string>(path);
+            return response;
+        }
+        #endregion
         #region Profile
         /// <summary>
         /// Возвращает конфигурацию обмена терминала
@@ -367,6 +380,14 @@ namespace WinHost.Client
             string path = ApiPath + "Profile/GetErrorMessages?lang=" + lang;
 
             var response = getInstance().GetRequest<List<ErrorMessage>>(path);
+            return response;
+        }
+
+        public MerchantConfig GetMerchants(long terminalId)
+        {
+            string path = string.Format("{0}Profile/GetMerchants?terminalId={1}", ApiPath, terminalId);
+            var response = getInstance().GetRequest<MerchantConfig>(path);
+
             return response;
         }
         #endregion

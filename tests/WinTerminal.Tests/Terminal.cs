@@ -1,0 +1,166 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using ValdaLor.Clients;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace WinTerminal.Tests
+{
+    /// <summary>
+    /// The program as an operator runs it: the processing-server stand-in (stubs/ApiServer) on
+    /// 127.0.0.1:5081 (the tests' App.config), and the real MainForm on its own UI thread, signed in
+    /// through its LoginForm. Message boxes the program shows are answered (Answer) and their texts
+    /// kept in Messages; other dialogs are driven by the handlers given to OnDialog.
+    /// </summary>
+    public class Terminal : IDisposable
+    {
+        public const int ApiPort = 5081;
+        public const string Login = "operator", Password = "oper1001", TerminalId = "1001";
+
+        public MainForm Form { get; private set; }
+        public readonly List<string> Messages = new List<string>();
+        public DialogResult Answer = DialogResult.Yes;
+
+        readonly Process api;
+        readonly Dictionary<Type, Action<Form>> dialogs = new Dictionary<Type, Action<Form>>();
+        readonly HashSet<Form> handled = new HashSet<Form>();
+        public readonly string StateFile = Path.Combine(Path.GetTempPath(), "wt-api-" + Guid.NewGuid() + ".json");
+
+        public Terminal()
+        {
+            string root = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../.."));
+            api = Process.Start(new ProcessStartInfo("dotnet",
+                $"\"{root}/stubs/ApiServer/bin/Release/net10.0/ApiServer.dll\" {ApiPort} \"{StateFile}\"") { UseShellExecute = false });
+            WaitUntil(() => { try { new TcpClient("127.0.0.1", ApiPort).Close(); return true; } catch { return false; } });
+
+            OnDialog<ValdaLor.Clients.Forms.LoginForm>(f =>
+            {
+                Text(f, "tLogin", Login);
+                Text(f, "tPassword", Password);
+                Text(f, "tTerminal", TerminalId);
+                Click(f, "bOk");
+            });
+            var shown = new ManualResetEvent(false);
+            var ui = new Thread(() =>
+            {
+                var timer = new System.Windows.Forms.Timer { Interval = 50 };
+                timer.Tick += (s, e) => HandleDialogs();
+                timer.Start();
+                Form = new MainForm();
+                Form.Shown += (s, e) => shown.Set();
+                Application.Run(Form);
+            }) { IsBackground = true };
+            ui.SetApartmentState(ApartmentState.STA);
+            ui.Start();
+            Assert.True(shown.WaitOne(120000), "the main window did not open");
+        }
+
+        /// <summary>Runs the handler on each dialog of type T the program opens from now on.</summary>
+        public void OnDialog<T>(Action<T> handler) where T : Form
+        {
+            lock (dialogs) dialogs[typeof(T)] = f => handler((T)f);
+        }
+
+        void HandleDialogs()
+        {
+            foreach (var f in Application.OpenForms.Cast<Form>().ToList())
+            {
+                if (handled.Contains(f) || !f.Visible)
+                    continue;
+                if (f.GetType().FullName == "System.Windows.Forms.MessageBox+MessageBoxForm")
+                {
+                    handled.Add(f);
+                    lock (Messages) Messages.Add((string)Get(f, "msgbox_text"));
+                    f.DialogResult = Answer;
+                    continue;
+                }
+                Action<Form> handler;
+                lock (dialogs) dialogs.TryGetValue(f.GetType(), out handler);
+                if (handler != null)
+                {
+                    handled.Add(f);
+                    handler(f);
+                }
+            }
+        }
+
+        /// <summary>Runs code on the UI thread, as the program's own events run.</summary>
+        public T Ui<T>(Func<T> code) => (T)Form.Invoke(code);
+        public void Ui(Action code) => Form.Invoke(code);
+
+        public string LastMessage() { lock (Messages) return Messages.LastOrDefault(); }
+
+        /// <summary>The page the operator sees in the right panel.</summary>
+        public Control Page => Ui(() => UserContext.MainControl.Controls.Cast<Control>().FirstOrDefault());
+
+        /// <summary>Selects the service in the menu tree, as the operator does, and returns its page.</summary>
+        public Control Open(int serviceId) => Ui(() =>
+        {
+            var tree = (TreeView)Get(Form, "treeMenu");
+            var node = tree.GetAllNodes().First(n => ((ServiceItem)n.Tag).ServiceId == serviceId);
+            Form.treeMenu_AfterSelect(tree, new TreeViewEventArgs(node));
+            return UserContext.MainControl.Controls[0];
+        });
+
+        /// <summary>Types into the page's controls and clicks its button on the UI thread.</summary>
+        public void Do(Control page, string button, params string[] controlsAndTexts)
+        {
+            Ui(() =>
+            {
+                for (int i = 0; i < controlsAndTexts.Length; i += 2)
+                    Text(page, controlsAndTexts[i], controlsAndTexts[i + 1]);
+                Click(page, button);
+            });
+        }
+
+        public static void WaitUntil(Func<bool> condition, int seconds = 30)
+        {
+            var sw = Stopwatch.StartNew();
+            while (!condition())
+            {
+                if (sw.Elapsed.TotalSeconds > seconds)
+                    throw new TimeoutException();
+                Thread.Sleep(100);
+            }
+        }
+
+        // A control or member of a form or page, by the name the program gives it.
+        public static object Get(object owner, string name)
+        {
+            for (var t = owner.GetType(); t != null; t = t.BaseType)
+            {
+                var f = t.GetField(name, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
+                if (f != null) return f.GetValue(owner);
+                var p = t.GetProperty(name, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
+                if (p != null) return p.GetValue(owner);
+            }
+            throw new MissingMemberException(owner.GetType().Name, name);
+        }
+
+        public static void Text(object owner, string control, string text) => ((Control)Get(owner, control)).Text = text;
+
+        /// <summary>Clicks a button the way the user does: its Click handlers run.</summary>
+        public static void Click(object owner, string button)
+        {
+            var b = Get(owner, button);
+            b.GetType().GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(b, new object[] { EventArgs.Empty });
+        }
+
+        // The main window stays open to the end of the run: the desk's balance thread reports to it.
+        public void Dispose()
+        {
+            try { api.Kill(); } catch { }
+        }
+    }
+
+    [CollectionDefinition("terminal")]
+    public class TerminalCollection : ICollectionFixture<Terminal> { }
+}
