@@ -41,6 +41,9 @@ namespace WinTerminal.Tests
                 $"\"{root}/stubs/ApiServer/bin/Release/net10.0/ApiServer.dll\" {ApiPort} \"{StateFile}\"") { UseShellExecute = false });
             WaitUntil(() => { try { new TcpClient("127.0.0.1", ApiPort).Close(); return true; } catch { return false; } });
 
+            // the POS terminal as Параметри sets it: something listens on the stand-in's port
+            UserConfig.Set("TerminalMac", "127.0.0.1");
+            UserConfig.Set("TerminalPort", ApiPort.ToString());
             OnDialog<ValdaLor.Clients.Forms.LoginForm>(f =>
             {
                 Text(f, "tLogin", Login);
@@ -69,6 +72,25 @@ namespace WinTerminal.Tests
             lock (dialogs) dialogs[typeof(T)] = f => handler((T)f);
         }
 
+        /// <summary>
+        /// Clicks a menu or toolbar item of the main window and runs act on the form of type T it
+        /// opens; the form is closed after act unless act gave it a DialogResult.
+        /// </summary>
+        public T Dialog<T>(string item, Action<T> act) where T : Form
+        {
+            T seen = null;
+            OnDialog<T>(f =>
+            {
+                act(f);
+                if (f.DialogResult == DialogResult.None)
+                    f.Close();
+                seen = f;
+            });
+            Ui(() => Click(Form, item));
+            WaitUntil(() => seen != null);
+            return seen;
+        }
+
         void HandleDialogs()
         {
             foreach (var f in Application.OpenForms.Cast<Form>().ToList())
@@ -86,8 +108,9 @@ namespace WinTerminal.Tests
                 lock (dialogs) dialogs.TryGetValue(f.GetType(), out handler);
                 if (handler != null)
                 {
+                    // run outside the timer's tick, so message boxes it opens are answered too
                     handled.Add(f);
-                    handler(f);
+                    f.BeginInvoke(new Action(() => handler(f)));
                 }
             }
         }
