@@ -137,6 +137,7 @@ namespace WinTerminal.Tests
         [Fact]
         public void PutsCashIntoTheDeskAndRefusesANonNumber()
         {
+            Terminal.WaitForTheDesk();
             decimal before = UserContext.balance.Cash;
             t.Dialog<RroEnterSum>("toolStripLabelEnterSum", f => { Terminal.Text(f, "tAmount", "abc"); Terminal.Click(f, "bOk"); });
             Assert.Equal("Сума введена невірно", t.LastMessage());
@@ -153,7 +154,7 @@ namespace WinTerminal.Tests
         public void CancelsAPaymentAndReturnsItsCash()
         {
             long id = PayPhone("0501230003", "50");
-            Terminal.WaitUntil(() => UserContext.balance.GetCash() > 0);
+            Terminal.WaitForTheDesk();
             decimal cash = UserContext.balance.Cash;
             string total = null;
             t.Dialog<CancelPaymentsForm>("toolStripCancel", f =>

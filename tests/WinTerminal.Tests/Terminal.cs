@@ -8,6 +8,8 @@ using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using ValdaLor.Clients;
+using ValdaLor.Clients.PRRO;
+using ValdaLor.Clients.PRRO.Models;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -30,6 +32,7 @@ namespace WinTerminal.Tests
         public DialogResult Answer = DialogResult.Yes;
 
         readonly Process api;
+        readonly Thread ui;
         readonly Dictionary<Type, Action<Form>> dialogs = new Dictionary<Type, Action<Form>>();
         readonly HashSet<Form> handled = new HashSet<Form>();
         public readonly string StateFile = Path.Combine(Path.GetTempPath(), "wt-api-" + Guid.NewGuid() + ".json");
@@ -52,7 +55,7 @@ namespace WinTerminal.Tests
                 Click(f, "bOk");
             });
             var shown = new ManualResetEvent(false);
-            var ui = new Thread(() =>
+            ui = new Thread(() =>
             {
                 var timer = new System.Windows.Forms.Timer { Interval = 50 };
                 timer.Tick += (s, e) => HandleDialogs();
@@ -177,10 +180,35 @@ namespace WinTerminal.Tests
             b.GetType().GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(b, new object[] { EventArgs.Empty });
         }
 
-        // The main window stays open to the end of the run: the desk's balance thread reports to it.
+        /// <summary>
+        /// Closes the program once the desk's queued cash operations are done (the balance thread
+        /// reports each to the main window), so that no thread of it is left for the runner to abort.
+        /// </summary>
         public void Dispose()
         {
+            WaitForTheDesk();
+            // the dialogs the program left undisposed go with their owner still open
+            Ui(() => handled.ToList().ForEach(f => f.Dispose()));
+            Ui(() => Application.ExitThread());
+            ui.Join(10000);
             try { api.Kill(); } catch { }
+        }
+
+        /// <summary>Waits until the desk has booked every cash operation queued so far.</summary>
+        public static void WaitForTheDesk()
+        {
+            string commands = UserContext.PrroFolder + "PrroBequest.bq";
+            string operations = UserContext.PrroFolder + "PrroOperationQ-" + UserContext.CollectSessionId + ".bq";
+            WaitUntil(() =>
+            {
+                try
+                {
+                    return (!File.Exists(commands) || File.ReadAllText(commands).Trim() == "") &&
+                        (!File.Exists(operations) || File.ReadAllLines(operations).Where(l => l != "").All(l => ((Operation)base64.StringToObject(l)).picked));
+                }
+                catch { return false; }
+            });
+            Thread.Sleep(300);
         }
     }
 

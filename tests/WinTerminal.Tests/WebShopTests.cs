@@ -133,9 +133,11 @@ namespace WinTerminal.Tests
         {
             DevPay("20250003", true);
             var transaction = UserContext.Basket[0].Transaction;
+            Terminal.WaitForTheDesk();
             decimal cash = UserContext.balance.Cash;
             t.Ui(() => Terminal.Click(t.Page, "bPayment"));
             Terminal.WaitUntil(() => UserContext.Basket.Count == 0);
+            Terminal.WaitForTheDesk();
             Assert.NotNull(transaction.RequestItems["Rrn"]);
             Assert.Equal(UserContext.Pos.PosStatus.Rrn, transaction.RequestItems["Rrn"]);
             Assert.Equal(cash, UserContext.balance.Cash);   // a card payment takes no cash
