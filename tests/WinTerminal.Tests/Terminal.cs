@@ -191,6 +191,11 @@ namespace WinTerminal.Tests
             Ui(() => handled.ToList().ForEach(f => f.Dispose()));
             Ui(() => Application.ExitThread());
             ui.Join(10000);
+            // the WebSocket server's thread starts itself again after every error, port 0 stops it
+            var server = UserContext.tcpServer;
+            server.GetType().GetField("port", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(server, 0);
+            server.tcpListener.Stop();
+            ((TcpClient)server.GetType().GetField("connectedTcpClient", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(server))?.Close();
             try { api.Kill(); } catch { }
         }
 
