@@ -19,6 +19,17 @@ namespace WinTerminal.Tests
             Assert.True(UserContext.CollectSessionId > 0);
             var tree = (TreeView)Terminal.Get(t.Form, "treeMenu");
             Assert.True(t.Ui(() => tree.Nodes.Count) > 0);
+            Assert.DoesNotContain(t.Ui(() => Application.OpenForms.Cast<Form>().ToList()), f => f is ValdaLor.Clients.Forms.LoadingIndicator);
+        }
+
+        [Fact]
+        public void ACategoryOpensItsGroupPage()
+        {
+            var tree = (TreeView)Terminal.Get(t.Form, "treeMenu");
+            t.Ui(() => t.Form.treeMenu_AfterSelect(tree, new TreeViewEventArgs(tree.Nodes[0])));
+            var page = Assert.IsType<ValdaLor.Clients.Controls.GroupControl>(t.Page);
+            Assert.Equal("Мобільний зв'язок", page.lCaption.Text);
+            Assert.Equal("Поповнення рахунку мобільного телефону", page.lHint.Text);
         }
     }
 }

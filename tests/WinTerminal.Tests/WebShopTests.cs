@@ -103,6 +103,16 @@ namespace WinTerminal.Tests
             Assert.Null(t.Page);
         }
 
+        [Fact]
+        public void TheWebOrderPagePutsTheOrderInTheBasket()
+        {
+            t.Do(t.Open(9677), "bNext", "tOrder", "20250002");
+            var item = Assert.Single(UserContext.Basket);
+            Assert.Equal("20250002", item.Account);
+            Assert.IsType<BasketControl>(t.Page);
+            t.Ui(() => Terminal.Click(item, "bRemove"));
+        }
+
         /// <summary>DevPay: the operator types the parcel and payment kind in ManualPayment.</summary>
         void DevPay(string parcel, bool card)
         {
