@@ -152,6 +152,24 @@ namespace ValdaLor.Clients
                 return;
             }
 
+            Print(receipt);
+
+            if (ReceiptID != string.Empty)
+                response = new { Status = 100, StatusMsg = "OK", ReceiptID };
+            else
+                response = new { Status = 100, StatusMsg = "OK" };
+
+            var responseString = JsonConvert.SerializeObject(response);
+            byte[] bytesResponse = Encoding.UTF8.GetBytes(responseString);
+
+            UserContext.tcpServer.SendMessage(bytesResponse);
+        }
+
+        /// <summary>
+        /// Друк квитанції: на РРО, коли це ввімкнено в налаштуваннях, інакше на принтері
+        /// </summary>
+        internal void Print(string[] receipt)
+        {
             if (UserConfig.Get("PrintOnRro", "false") == "true")
             {
                 var comand = Instance.commander;
@@ -171,16 +189,6 @@ namespace ValdaLor.Clients
                     pd.Print();
                 }
             }
-
-            if (ReceiptID != string.Empty)
-                response = new { Status = 100, StatusMsg = "OK", ReceiptID };
-            else
-                response = new { Status = 100, StatusMsg = "OK" };
-
-            var responseString = JsonConvert.SerializeObject(response);
-            byte[] bytesResponse = Encoding.UTF8.GetBytes(responseString);
-
-            UserContext.tcpServer.SendMessage(bytesResponse);
         }
 
         void Balance_operationComplete(Guid operationGuid)

@@ -104,6 +104,16 @@ namespace ValdaLor.Clients.Controls
             UserContext.CurrentTransaction.Commission = UserContext.CurrentService.GetCommission(UserContext.CurrentTransaction.Amount);
             UserContext.CurrentTransaction.Total = UserContext.CurrentTransaction.Amount + UserContext.CurrentTransaction.Commission;
             UserContext.CurrentOperation = "payment";
+            SetAccountInfo();
+            IsPaymentSend = false;
+            ControlHelper.SetControl<PaymentControl>(this);
+        }
+
+        /// <summary>
+        /// Опис транзакції з AccountInfo відповіді за шаблоном AccountInfo (uk) послуги
+        /// </summary>
+        internal static void SetAccountInfo()
+        {
             var accountInfo = UserContext.CurrentTransaction.ResponseItems.SingleOrDefault(i => i.Name == "AccountInfo");
             var lang = UserContext.CurrentService.Properties.SingleOrDefault(i => i.Name == "AccountInfo" && i.Language == "uk");
             if (accountInfo != null && lang != null)
@@ -119,8 +129,6 @@ namespace ValdaLor.Clients.Controls
                 else
                     UserContext.CurrentTransaction.RequestItems["AccountInfo"] = accountInfo.Value;
             }
-            IsPaymentSend = false;
-            ControlHelper.SetControl<PaymentControl>(this);
         }
 
         public void CalcAmount()

@@ -73,24 +73,7 @@ namespace ValdaLor.Clients.Controls
         /// </summary>
         public static void PrintReceipt(string receipt)
         {
-            if (UserConfig.Get("PrintOnRro", "false") == "true")
-            {
-                var comand = MainForm.Instance.commander;
-                comand.waitTimes = 10;
-                comand.PrintNewText(receipt.Replace("\r\n", "\n").Split('\n'));
-            }
-            else
-            {
-                if (!string.IsNullOrEmpty(receipt))
-                {
-                    var pd = MainForm.Instance.printDocument;
-                    MainForm.DocumentToPrint = receipt;
-                    string printerName = UserConfig.Get("DefaultPrinter", null);
-                    if (printerName != null)
-                        pd.PrinterSettings.PrinterName = printerName;
-                    pd.Print();
-                }
-            }
+            MainForm.Instance.Print(receipt.Replace("\r\n", "\n").Split('\n'));
         }
     }
 }

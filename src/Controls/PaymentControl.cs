@@ -58,23 +58,7 @@ namespace ValdaLor.Clients.Controls
             tAccount.Text = UserContext.CurrentTransaction.Account;
 
             if (string.IsNullOrEmpty(UserContext.CurrentTransaction.Description))
-            {
-                var accountInfo = UserContext.CurrentTransaction.ResponseItems.SingleOrDefault(i => i.Name == "AccountInfo");
-                var lang = UserContext.CurrentService.Properties.SingleOrDefault(i => i.Name == "AccountInfo" && i.Language == "uk");
-                if (accountInfo != null && lang != null)
-                {
-                    string tmpAccountInfo = lang.Value;
-                    foreach (XElement e1 in XElement.Parse(accountInfo.Value).Elements())
-                    {
-                        tmpAccountInfo = tmpAccountInfo.Replace("{" + e1.Name?.ToString() + "}", e1.Value);
-                    }
-                    UserContext.CurrentTransaction.Description = tmpAccountInfo.Replace("|", "\r\n");
-                    if (UserContext.CurrentTransaction.RequestItems.SingleOrDefault(i => i.Name == "AccountInfo") == null)
-                        UserContext.CurrentTransaction.RequestItems.Add(new Item() { Type = "", Name = "AccountInfo", Value = accountInfo.Value });
-                    else
-                        UserContext.CurrentTransaction.RequestItems["AccountInfo"] = accountInfo.Value;
-                }
-            }
+                CommunalGenericControl.SetAccountInfo();
 
             // Сума комунального рахунку, знайденого переказу чи названа сервером при перевірці (елемент Amount) не змінюється;
             // фіксована послуга - своя сума
