@@ -44,7 +44,8 @@ namespace ValdaLor.Clients.Forms
                     Commission = Utilities.ParseDecimal(items["Commission"]),
                     Total = Utilities.ParseDecimal(items["Total"]),
                     DateInput = DateTime.ParseExact(items["DateInput"], "yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture),
-                    RequestItems = items.toCommonItems()
+                    RequestItems = items.toCommonItems(),
+                    ResponseItems = items.toCommonItems()
                 };
 
                 ControlHelper.PrintReceipt(ConfigProvider.FormatReceipt(transaction));

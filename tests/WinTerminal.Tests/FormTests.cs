@@ -121,17 +121,22 @@ namespace WinTerminal.Tests
         }
 
         [Fact]
-        public void KeepsTheProxySettingsThatRequestsRead()
+        public void RequestsGoThroughTheProxySetInTheForm()
         {
-            t.Dialog<ProxySettingForm>("ProxyServerToolStripMenuItem", f =>
+            Action<bool, string> proxy = (on, url) => t.Dialog<ProxySettingForm>("ProxyServerToolStripMenuItem", f =>
             {
-                Terminal.Text(f, "tUrl", "http://proxy.local");
+                ((CheckBox)Terminal.Get(f, "cIsProxy")).Checked = on;
+                Terminal.Text(f, "tUrl", url);
                 Terminal.Text(f, "tPort", "3128");
                 Terminal.Click(f, "bOk");
             });
-            Assert.Equal("False", UserConfig.Get("IsProxy"));
-            Assert.Equal("http://proxy.local", UserConfig.Get("ProxyUrl"));
-            Assert.Equal("3128", UserConfig.Get("ProxyPort"));
+            try
+            {
+                proxy(true, "http://");   // an address the program cannot use
+                Assert.Throws<UriFormatException>(() => UserContext.OperationProvider.GetCollectionOperations(UserContext.CollectSessionId));
+            }
+            finally { proxy(false, ""); }
+            Assert.NotNull(UserContext.OperationProvider.GetCollectionOperations(UserContext.CollectSessionId));
         }
 
         [Fact]
@@ -180,7 +185,7 @@ namespace WinTerminal.Tests
             MainForm.DocumentToPrint = "";
             t.Dialog<RRO_dublicate>("dublicateToolStripMenuItem", f => { Terminal.Text(f, "tTransactionId", id.ToString()); Terminal.Click(f, "bPrint"); });
             Assert.Contains("Транзакція: " + id, MainForm.DocumentToPrint);
-            Assert.Contains("0501230004", MainForm.DocumentToPrint);
+            Assert.Contains("ТелеКом Плюс: 0501230004", MainForm.DocumentToPrint);   // the payment's description line
         }
     }
 }
