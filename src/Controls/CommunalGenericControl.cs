@@ -101,7 +101,7 @@ namespace ValdaLor.Clients.Controls
                 UserContext.CurrentTransaction.Products.Add(service.Product);
             });
             UserContext.CurrentTransaction.Amount = Amount;
-            UserContext.CurrentTransaction.Commission = UserContext.CurrentService.GetCommission(UserContext.CurrentTransaction.Amount);
+            UserContext.CurrentTransaction.Commission = UserContext.CurrentService.Products.Sum(p => p.Commission);
             UserContext.CurrentTransaction.Total = UserContext.CurrentTransaction.Amount + UserContext.CurrentTransaction.Commission;
             UserContext.CurrentOperation = "payment";
             SetAccountInfo();

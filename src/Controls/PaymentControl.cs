@@ -89,7 +89,8 @@ namespace ValdaLor.Clients.Controls
         private void CalcTotal()
         {
             decimal amount = Utilities.ParseDecimal(tAmount.Text, false);
-            decimal commission = UserContext.CurrentService.GetCommission(amount);
+            // Пакет бере суму комісій своїх послуг, як їх платить PaymentBatch
+            decimal commission = IsBatch ? UserContext.CurrentTransaction.Commission : UserContext.CurrentService.GetCommission(amount);
             tCommission.Text = commission.ToString("0.00", CultureInfo.InvariantCulture);
             tTotal.Text = (amount + commission).ToString("0.00", CultureInfo.InvariantCulture);
         }
@@ -124,7 +125,8 @@ namespace ValdaLor.Clients.Controls
 
             UserContext.CurrentTransaction.Account = tAccount.Text;
             UserContext.CurrentTransaction.Amount = amount;
-            UserContext.CurrentTransaction.Commission = UserContext.CurrentService.GetCommission(amount);
+            if (!IsBatch)
+                UserContext.CurrentTransaction.Commission = UserContext.CurrentService.GetCommission(amount);
             UserContext.CurrentTransaction.Total = UserContext.CurrentTransaction.Amount + UserContext.CurrentTransaction.Commission;
             UserContext.CurrentOperation = "payment";
             UserContext.LastMessage = string.Empty;

@@ -1,3 +1,6 @@
+using System;
+using System.Globalization;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using ValdaLor.Clients;
@@ -44,7 +47,11 @@ namespace WinTerminal.Tests
             t.Do(page, "bNext");
             Pay("100");
             AssertPaidAndPrinted("0501112233");
-            Assert.Equal(102m, UserContext.CurrentTransaction.Total);   // 2% commission
+            var paid = UserContext.CurrentTransaction;
+            Assert.Equal(102m, paid.Total);   // 2% commission
+            // the server checked and kept the string the terminal signed: RequestId;System;ServiceId;ObjectId;amount;date;account
+            Assert.Contains(paid.RequestId + ";" + TransactionSystems.NewWinTerminal + ";101;1001;100.00;" + paid.DateInput.ToString("yyyy-MM-dd HH:mm:ss") + ";0501112233",
+                File.ReadAllText(t.StateFile));
         }
 
         [Fact]
@@ -103,9 +110,20 @@ namespace WinTerminal.Tests
             });
             Assert.Equal(245.60m + 123.45m + 61.00m, bill.Amount);
             t.Do(bill, "bPayment");
+            Func<string, string> shown = name => t.Ui(() => ((Control)Terminal.Get(t.Page, name)).Text);
+            string commission = shown("tCommission"), total = shown("tTotal");
+            Terminal.WaitForTheDesk();
+            decimal cash = UserContext.balance.Cash;
             Pay();
             Assert.Equal(TransactionStatus.Success, UserContext.CurrentTransaction.Status);
             Assert.Equal(2, UserContext.Transactions.Count(x => x.Status == TransactionStatus.Success));
+            // each service pays its own commission (3.00 + 3.00, not 1% of the whole bill): the page, the server and the desk agree
+            var ids = UserContext.Transactions.Select(x => x.TransactionId).ToList();
+            var recorded = UserContext.OperationProvider.GetCollectionOperations(UserContext.CollectSessionId).Where(o => ids.Contains(o.TransactionId)).ToList();
+            Assert.Equal(recorded.Sum(o => o.Total - o.Amount).ToString("0.00", CultureInfo.InvariantCulture), commission);
+            Assert.Equal(recorded.Sum(o => o.Total).ToString("0.00", CultureInfo.InvariantCulture), total);
+            Assert.Equal(recorded.Sum(o => o.Total), UserContext.CurrentTransaction.Total);
+            Terminal.WaitUntil(() => UserContext.balance.Cash == cash + recorded.Sum(o => o.Total));
             Assert.Contains("Холодна вода: 100.00-102.00", MainForm.DocumentToPrint);
         }
 
