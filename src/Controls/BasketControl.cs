@@ -98,7 +98,6 @@ namespace ValdaLor.Clients.Controls
         private async void bPayment_Click(object sender, EventArgs e)
         {
             var autoPayment = UserContext.priteniaAutoPayment;
-            bool isCard = autoPayment != null && autoPayment.IsCard;
             int copies;
             if (!int.TryParse(UserConfig.Get("ReceiptNumber", "1"), out copies) || copies <= 0)
                 copies = 1;
@@ -110,6 +109,9 @@ namespace ValdaLor.Clients.Controls
             {
                 var transaction = item.Transaction;
                 transaction.Total = item.Total;
+                // Вибір DevPay (картка, мерчант) - лише для його посилки, поки режим увімкнено; решта - готівка
+                bool isDevPay = autoPayment != null && autoPayment.Enabled && autoPayment.ParcelId == item.Account;
+                bool isCard = isDevPay && autoPayment.IsCard;
 
                 if (isCard)
                 {
@@ -173,6 +175,8 @@ namespace ValdaLor.Clients.Controls
 
                 if (paid)
                 {
+                    if (isDevPay)
+                        autoPayment.Enabled = false;
                     try
                     {
                         string receipt = ConfigProvider.FormatReceipt(item);

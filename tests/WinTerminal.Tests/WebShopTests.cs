@@ -77,7 +77,6 @@ namespace WinTerminal.Tests
             Assert.Equal(150m + 5m, item.Total);   // 1%, at least 5
             var basket = Assert.IsType<BasketControl>(t.Page);
 
-            UserContext.priteniaAutoPayment = null;   // cash
             t.Ui(() => Terminal.Click(basket, "bPayment"));
             var result = shop.Receive();
             Assert.Equal("20250001", (string)result["Orders"][0]["Order"]);
@@ -141,17 +140,30 @@ namespace WinTerminal.Tests
         [Fact]
         public void PaysTheBasketByCardThroughThePosTerminal()
         {
+            var shop = connection.Value;
+            string token = shop.SignIn();
             DevPay("20250003", true);
             var transaction = UserContext.Basket[0].Transaction;
             Terminal.WaitForTheDesk();
             decimal cash = UserContext.balance.Cash;
             t.Ui(() => Terminal.Click(t.Page, "bPayment"));
+            // the shop connected hears of DevPay's parcel as of its own orders: taken, then paid
+            shop.Receive();
+            shop.Receive();
             Terminal.WaitUntil(() => UserContext.Basket.Count == 0);
             Terminal.WaitForTheDesk();
             Assert.NotNull(transaction.RequestItems["Rrn"]);
             Assert.Equal(UserContext.Pos.PosStatus.Rrn, transaction.RequestItems["Rrn"]);
             Assert.Equal(cash, UserContext.balance.Cash);   // a card payment takes no cash
-            UserContext.priteniaAutoPayment = null;
+
+            // a web order paid after it is cash: the desk takes its total, the POS terminal no purchase
+            var pos = UserContext.Pos.PosStatus;
+            shop.Send(new { Orders = new[] { "20250004" }, Token = token });
+            decimal total = Assert.Single(UserContext.Basket).Total;
+            t.Ui(() => Terminal.Click(t.Page, "bPayment"));
+            Assert.Equal(0, (int)shop.Receive()["Orders"][0]["Status"]);
+            Terminal.WaitUntil(() => UserContext.balance.Cash == cash + total);
+            Assert.Same(pos, UserContext.Pos.PosStatus);
         }
     }
 }
