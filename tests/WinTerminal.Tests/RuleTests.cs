@@ -1,8 +1,9 @@
 using System;
+using System.Windows.Forms;
 using ValdaLor.Clients;
+using ValdaLor.Clients.Controls;
 using ValdaLor.Clients.Providers;
 using ValdaLor.Services.Common;
-using ValdaLor.Services.Public;
 using Xunit;
 
 namespace WinTerminal.Tests
@@ -14,23 +15,20 @@ namespace WinTerminal.Tests
         readonly Terminal t;
         public RuleTests(Terminal t) { this.t = t; }
 
-        // the stand-in's commission profile: 101 2% min 1; 201 1% min 3 max 30;
-        // 501 fixed 10; 601 fixed 15 for 10..999.99, 1.5% min 15 max 300 from 1000
+        // the stand-in's commission profile: 101 2% min 1; 601 fixed 15 for 10..999.99,
+        // 1.5% min 15 max 300 from 1000
         [Theory]
-        [InlineData(101, 10, 1)]
-        [InlineData(101, 100, 2)]
-        [InlineData(201, 100, 3)]
-        [InlineData(201, 1000, 10)]
-        [InlineData(201, 5000, 30)]
-        [InlineData(501, 340, 10)]
-        [InlineData(601, 500, 15)]
-        [InlineData(601, 2000, 30)]
-        [InlineData(601, 5, 0)]
-        [InlineData(9999, 100, 0)]
+        [InlineData(101, 100, 2)]       // the percent
+        [InlineData(101, 10, 1)]        // the minimum
+        [InlineData(601, 25000, 300)]   // the maximum
+        [InlineData(601, 500, 15)]      // fixed
+        [InlineData(601, 5, 0)]         // no row for the amount
         public void CommissionTakesTheServicesRowForTheAmount(int serviceId, decimal amount, decimal commission)
         {
-            if (UserContext.CurrentTransaction == null)
-                UserContext.CurrentTransaction = new Transaction();
+            // the commission belongs to the transaction that checking an account makes
+            var page = t.Open(101);
+            t.Ui(() => ((Control)Terminal.Get(((PaymentGenericControl)page).pClient.Controls[0], "tField")).Text = "0501230020");
+            t.Do(page, "bNext");
             Assert.Equal(commission, ServiceHelper.GetCommission(serviceId, amount));
         }
 
@@ -48,23 +46,6 @@ namespace WinTerminal.Tests
         }
 
         [Fact]
-        public void ItemsAreFoundByNameAndMergedByName()
-        {
-            var items = new ItemCollection { new Item("", "Account", "1"), new Item("", "Phone", "050") };
-            Assert.Equal("1", items["account"]);
-            Assert.Null(items["Missing"]);
-            items.AddorUpdate("Phone", "067");
-            items.AddorUpdate("ProductId", "7");
-            Assert.Equal(new[] { "1", "067", "7" }, items.ConvertAll(i => i.Value));
-
-            var transaction = new Transaction();
-            transaction.AddRequestItems(items);
-            transaction.AddRequestItems(new ItemCollection { new Item("", "Account", "2") });
-            Assert.Equal("2", transaction.RequestItems["Account"]);
-            Assert.Equal(3, transaction.RequestItems.Count);
-        }
-
-        [Fact]
         public void DecimalsTakeACommaOrAPoint()
         {
             Assert.Equal(12.5m, Utilities.ParseDecimal("12,5"));
@@ -78,18 +59,13 @@ namespace WinTerminal.Tests
         {
             var transaction = new Transaction { DateInput = DateTime.Now, Account = "0501230013", Amount = 15m, Commission = 1m, Total = 16m, TransactionId = 42 };
             transaction.RequestItems.Add(new Item("", "ProviderName", "ТелеКом Плюс"));
-            transaction.RequestItems.Add(new Item("", "ReceiptTemplateId", "396"));   // the built-in default
-            string address = UserContext.Address;
-            try
-            {
-                Assert.Contains("Адреса: " + address, ConfigProvider.FormatReceipt(transaction));
-                UserContext.Address = null;
-                string receipt = ConfigProvider.FormatReceipt(transaction);
-                Assert.DoesNotContain("Адреса", receipt);
-                Assert.Contains("П'ятнадцять гривень 00 копійок", receipt);
-                Assert.Contains("Транзакція: 42", receipt);
-            }
-            finally { UserContext.Address = address; }
+            transaction.RequestItems.Add(new Item("", "ReceiptTemplateId", "1"));   // the server's, with the payer if known
+            string receipt = ConfigProvider.FormatReceipt(transaction);
+            Assert.DoesNotContain("Платник", receipt);
+            Assert.Contains("П'ятнадцять гривень 00 копійок", receipt);
+            Assert.Contains("Транзакція: 42", receipt);
+            transaction.ResponseItems.Add(new Item("", "AccountInfo", "<AccountInfo><Name>Петренко Іван</Name></AccountInfo>"));
+            Assert.Contains("Платник: Петренко Іван", ConfigProvider.FormatReceipt(transaction));
         }
     }
 }

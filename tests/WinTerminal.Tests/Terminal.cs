@@ -40,9 +40,14 @@ namespace WinTerminal.Tests
         public Terminal()
         {
             string root = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../.."));
-            api = Process.Start(new ProcessStartInfo("dotnet",
-                $"\"{root}/stubs/ApiServer/bin/Release/net10.0/ApiServer.dll\" {ApiPort} \"{StateFile}\"") { UseShellExecute = false });
-            WaitUntil(() => { try { new TcpClient("127.0.0.1", ApiPort).Close(); return true; } catch { return false; } });
+            // the stand-in says when it listens: a connection made while its listener starts can crash it
+            var listening = new ManualResetEvent(false);
+            api = new Process { StartInfo = new ProcessStartInfo("dotnet",
+                $"\"{root}/stubs/ApiServer/bin/Release/net10.0/ApiServer.dll\" {ApiPort} \"{StateFile}\"") { UseShellExecute = false, RedirectStandardOutput = true } };
+            api.OutputDataReceived += (s, e) => { if (e.Data != null) listening.Set(); };
+            api.Start();
+            api.BeginOutputReadLine();
+            Assert.True(listening.WaitOne(60000), "the processing-server stand-in did not start");
 
             // the POS terminal as Параметри sets it: something listens on the stand-in's port
             UserConfig.Set("TerminalMac", "127.0.0.1");
