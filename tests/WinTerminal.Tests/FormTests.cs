@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Windows.Forms;
 using ValdaLor.Clients;
-using ValdaLor.Clients.Controls;
 using ValdaLor.Clients.Forms;
 using Xunit;
 
@@ -21,7 +20,7 @@ namespace WinTerminal.Tests
         long PayPhone(string phone, string amount)
         {
             var page = t.Open(101);
-            t.Ui(() => ((Control)Terminal.Get(((PaymentGenericControl)page).pClient.Controls[0], "tField")).Text = phone);
+            t.Ui(() => Terminal.Field(page, 0).Text = phone);
             t.Do(page, "bNext");
             t.Do(t.Page, "bPayment", "tAmount", amount);
             return UserContext.CurrentTransaction.TransactionId;

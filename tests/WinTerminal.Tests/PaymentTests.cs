@@ -17,8 +17,6 @@ namespace WinTerminal.Tests
         readonly Terminal t;
         public PaymentTests(Terminal t) { this.t = t; }
 
-        Control Field(Control page, int i) => (Control)Terminal.Get(((PaymentGenericControl)page).pClient.Controls[i], "tField");
-
         /// <summary>Pays the page that follows a successful check and returns the message shown.</summary>
         string Pay(string amount = null)
         {
@@ -43,7 +41,7 @@ namespace WinTerminal.Tests
         public void PaysAPhoneTopUp()
         {
             var page = t.Open(101);
-            t.Ui(() => Field(page, 0).Text = "0501112233");
+            t.Ui(() => Terminal.Field(page, 0).Text = "0501112233");
             t.Do(page, "bNext");
             Pay("100");
             AssertPaidAndPrinted("0501112233");
@@ -61,7 +59,7 @@ namespace WinTerminal.Tests
             var before = UserContext.CurrentTransaction;
             t.Do(page, "bNext");
             Assert.Same(before, UserContext.CurrentTransaction);
-            t.Ui(() => Field(page, 0).Text = "05011");
+            t.Ui(() => Terminal.Field(page, 0).Text = "05011");
             t.Do(page, "bNext");
             Assert.Same(before, UserContext.CurrentTransaction);
             Assert.Same(page, t.Page);
@@ -71,7 +69,7 @@ namespace WinTerminal.Tests
         public void AnAmountOutsideTheServiceBoundsIsRefused()
         {
             var page = t.Open(101);
-            t.Ui(() => Field(page, 0).Text = "0501112234");
+            t.Ui(() => Terminal.Field(page, 0).Text = "0501112234");
             t.Do(page, "bNext");
             var payment = t.Page;
             t.Ui(() => Terminal.Text(payment, "tAmount", "6000"));
@@ -85,7 +83,7 @@ namespace WinTerminal.Tests
         public void AnUnknownAccountShowsTheServersMessage()
         {
             var page = t.Open(201);
-            t.Ui(() => Field(page, 0).Text = "7654321");
+            t.Ui(() => Terminal.Field(page, 0).Text = "7654321");
             t.Do(page, "bNext");
             Assert.Equal(TransactionStatus.Declined, UserContext.CurrentTransaction.Status);
             Assert.Equal(UserContext.LastMessage, t.LastMessage());
@@ -96,7 +94,7 @@ namespace WinTerminal.Tests
         public void PaysACommunalBillWithMetersAsABatch()
         {
             var page = t.Open(201);
-            t.Ui(() => Field(page, 0).Text = "1234567");
+            t.Ui(() => Terminal.Field(page, 0).Text = "1234567");
             t.Do(page, "bNext");
             var bill = Assert.IsType<CommunalGenericControl>(t.Page);
             var services = t.Ui(() => ((Panel)Terminal.Get(bill, "pClient")).Controls.OfType<CommunalServiceControl>().ToList());
@@ -180,7 +178,7 @@ namespace WinTerminal.Tests
         public void PaysFromACatalogField()
         {
             var page = t.Open(401);
-            t.Ui(() => ((ComboBox)Field(page, 0)).SelectedIndex = 1);
+            t.Ui(() => ((ComboBox)Terminal.Field(page, 0)).SelectedIndex = 1);
             t.Do(page, "bNext");
             Pay("50");
             AssertPaidAndPrinted("1");
@@ -201,7 +199,7 @@ namespace WinTerminal.Tests
         public void FindsTemplatesByPhoneAndOpensThePaymentWithTheAccount()
         {
             var page = t.Open(101);
-            t.Ui(() => Field(page, 0).Text = "0509998877");
+            t.Ui(() => Terminal.Field(page, 0).Text = "0509998877");
             t.Do(page, "bNext");
             Pay("20");
             t.Ui(() => ControlHelper.GotoMainControl2());
@@ -209,7 +207,7 @@ namespace WinTerminal.Tests
             var template = Assert.Single(UserContext.Template);
             Assert.Equal(101, template.ServiceId);
             t.Ui(() => Terminal.Click(template, "bPayment"));
-            Assert.Equal("0509998877", t.Ui(() => Field(t.Page, 0).Text));
+            Assert.Equal("0509998877", t.Ui(() => Terminal.Field(t.Page, 0).Text));
         }
     }
 }

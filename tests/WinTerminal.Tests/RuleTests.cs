@@ -1,7 +1,5 @@
 using System;
-using System.Windows.Forms;
 using ValdaLor.Clients;
-using ValdaLor.Clients.Controls;
 using ValdaLor.Clients.Providers;
 using ValdaLor.Services.Common;
 using Xunit;
@@ -27,7 +25,7 @@ namespace WinTerminal.Tests
         {
             // the commission belongs to the transaction that checking an account makes
             var page = t.Open(101);
-            t.Ui(() => ((Control)Terminal.Get(((PaymentGenericControl)page).pClient.Controls[0], "tField")).Text = "0501230020");
+            t.Ui(() => Terminal.Field(page, 0).Text = "0501230020");
             t.Do(page, "bNext");
             Assert.Equal(commission, ServiceHelper.GetCommission(serviceId, amount));
         }

@@ -176,6 +176,9 @@ namespace WinTerminal.Tests
             throw new MissingMemberException(owner.GetType().Name, name);
         }
 
+        /// <summary>The text box of a service page's i-th field.</summary>
+        public static Control Field(Control page, int i) => (Control)Get(((ValdaLor.Clients.Controls.PaymentGenericControl)page).pClient.Controls[i], "tField");
+
         public static void Text(object owner, string control, string text) => ((Control)Get(owner, control)).Text = text;
 
         /// <summary>Clicks a button the way the user does: its Click handlers run.</summary>

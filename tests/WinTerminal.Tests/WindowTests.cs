@@ -60,7 +60,7 @@ namespace WinTerminal.Tests
             rro(true);
             Assert.NotNull(t.Form.commander);
             var page = t.Open(101);
-            t.Ui(() => ((Control)Terminal.Get(((ValdaLor.Clients.Controls.PaymentGenericControl)page).pClient.Controls[0], "tField")).Text = "0501230005");
+            t.Ui(() => Terminal.Field(page, 0).Text = "0501230005");
             t.Do(page, "bNext");
             t.Do(t.Page, "bPayment", "tAmount", "70");
             rro(false);
