@@ -134,11 +134,21 @@ namespace ValdaLor.Clients
                         }
                     }
                     catch (Exception ex)
-                    { }
+                    { SendError(ex); }
                 }
             }
             catch (Exception ex)
-            { }
+            { SendError(ex); }
+        }
+
+        /// <summary>
+        /// Відповідь клієнту, чий запит не вдалося виконати: без неї він чекає марно
+        /// </summary>
+        private void SendError(Exception ex)
+        {
+            Logger.FileWrite("TcpServer_dataReceived " + ex.Message);
+            var responseString = JsonConvert.SerializeObject(new { Status = 3, StatusMsg = ex.Message });
+            UserContext.tcpServer.SendMessage(Encoding.UTF8.GetBytes(responseString));
         }
 
         private void PrintReceipt(string[] receipt, string token, string ReceiptID = "")
@@ -244,7 +254,8 @@ namespace ValdaLor.Clients
         {
             AuthResponse authResponse = new AuthResponse();
 
-            if (auth.Login == "Gardatro" && auth.Pass == "<password>")
+            if (auth.Login == System.Configuration.ConfigurationManager.AppSettings["WebShopLogin"] &&
+                auth.Pass == System.Configuration.ConfigurationManager.AppSettings["WebShopPassword"])
             {
                 UserContext.tcpServer.clientToken = Guid.NewGuid();
                 authResponse.Token = UserContext.tcpServer.clientToken.ToString(); 
@@ -519,10 +530,16 @@ namespace ValdaLor.Clients
         private void MainForm_Load(object sender, EventArgs e)
         {
             if (!Login())
+            {
                 Close();
+                return;
+            }
 
             if (!UnitRro(sender, e))
+            {
                 Close();
+                return;
+            }
 
             UserContext.balance = new Balance();
             UserContext.balance.operationComplete += new Balance.operationCompleteDelegate(Balance_operationComplete);
@@ -1120,6 +1137,8 @@ namespace ValdaLor.Clients
                 continue;
             } while (true);
             sb.Dispose();
+            normal.Dispose();
+            bold.Dispose();
         }
 
         private void ReopenToolStripMenuItem_Click(object sender, EventArgs e)

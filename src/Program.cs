@@ -73,6 +73,7 @@ namespace ValdaLor.Clients
 			drivers.Start();
 			string strOutput = drivers.StandardOutput.ReadToEnd();
 			drivers.WaitForExit();
+			drivers.Dispose();
 			return strOutput;
 		}
 

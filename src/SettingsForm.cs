@@ -181,6 +181,8 @@ namespace ValdaLor.Clients
 
 		private void bPrint_Click(object sender, EventArgs e)
 		{
+			if (printersBox.SelectedItem == null)
+				return;
 			PrintDocument pd = MainForm.Instance.printDocument;
 			pd.PrinterSettings.PrinterName = printersBox.SelectedItem.ToString();
 			string CheckOut = "TEST\nqwertyuiopasdfghjklzxcvbnm\nTEST\nйцукенгшщзхъфывапролджэячсмитьбю\n \n \n \n --------------";

@@ -50,6 +50,9 @@ namespace ValdaLor.Clients
 				tn.ImageIndex = 1;
 				tv.Nodes.Add(tn);
 			}
+			// a service that the menu does not hold, or holds as settings, has no page to open
+			if (tv.Nodes.Count == 0)
+				return;
 			UserContext.MainForm.treeMenu_AfterSelect(tv, new TreeViewEventArgs(tv.Nodes[0]));
 
 			switch (UserContext.CurrentService.Template)

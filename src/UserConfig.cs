@@ -114,9 +114,7 @@ namespace ValdaLor.Clients
             }
             catch ( Exception ex )
             {
-                // Any failure in either branch removes the per-user file, so later Get calls
-                // return defaults for its keys until they are set again.
-                try { File.Delete( UserConfigFile ); } catch { }
+                // A failure leaves both files as they were.
                 Logger.FileWrite( "UserConfig.Set " + ex.Message );
             }
         }

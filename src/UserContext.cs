@@ -276,11 +276,14 @@ namespace ValdaLor.Clients {
         /// </summary>
         /// <returns></returns>
         public static long GetNextOrderId() {
-            // Uses the current local time in ticks (100-nanosecond units), so ids grow with the
-            // clock. Two calls within the same tick return the same number, and a local clock
-            // moved backwards can produce values already issued.
-            return DateTime.Now.Ticks;
+            // The UTC time in ticks (100-nanosecond units), so ids grow with the clock and not
+            // with the local time's daylight saving; a call in the same tick as the last, or with
+            // the clock moved back, takes the last id plus one.
+            lock ( orderIdLocker )
+                return lastOrderId = Math.Max( lastOrderId + 1, DateTime.UtcNow.Ticks );
         }
+        private static long lastOrderId;
+        private static readonly object orderIdLocker = new object();
         /// <summary>
         /// Имя компьютера пользователя
         /// </summary>

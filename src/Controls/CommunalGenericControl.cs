@@ -78,34 +78,41 @@ namespace ValdaLor.Clients.Controls
                 }
                 IsPaymentSend = true;
             }
-            UserContext.CurrentService.Products.Clear();
-            UserContext.CurrentTransaction.Products.Clear();
-            var services = pClient.Controls.OfType<CommunalServiceControl>().Where(s => s.checkService.Checked && s.Product.Amount > 0).ToList();
-            services.ForEach(service =>
+            try
             {
-                var xMeters = XElement.Parse("<Meters/>");
-                service.Meters.ForEach(m => xMeters.Add(new XElement("Meter",
-                                                    new XElement("OldValue", m.OldValue.ToString("0.00", System.Globalization.CultureInfo.InvariantCulture)),
-                                                    new XElement("NewValue", m.NewValue.ToString("0.00", System.Globalization.CultureInfo.InvariantCulture)),
-                                                    new XElement("Amount", m.Amount.ToString(System.Globalization.CultureInfo.InvariantCulture)),
-                                                    new XElement("Id", m.MeterId),
-                                                    new XElement("Name", m.Name),
-                                                    new XElement("Unit", m.Unit))));
-                var xPaymentInfo = XElement.Parse("<PaymentInfo/>");
-                xPaymentInfo.Add(xMeters);
-                service.Product.Commission = ServiceHelper.GetCommission(service.Product.ServiceId, service.Product.Amount);
-                service.Product.Items.RemoveAll(item => item.Name == "PaymentInfo");
-                service.Product.Items.Add(new Item("", "PaymentInfo", xPaymentInfo.ToString()));
-                service.Product.ProductName = service.ServiceNameGet;
-                UserContext.CurrentService.Products.Add(service.Product);
-                UserContext.CurrentTransaction.Products.Add(service.Product);
-            });
-            UserContext.CurrentTransaction.Amount = Amount;
-            UserContext.CurrentTransaction.Commission = UserContext.CurrentService.Products.Sum(p => p.Commission);
-            UserContext.CurrentTransaction.Total = UserContext.CurrentTransaction.Amount + UserContext.CurrentTransaction.Commission;
-            UserContext.CurrentOperation = "payment";
-            SetAccountInfo();
-            IsPaymentSend = false;
+                UserContext.CurrentService.Products.Clear();
+                UserContext.CurrentTransaction.Products.Clear();
+                var services = pClient.Controls.OfType<CommunalServiceControl>().Where(s => s.checkService.Checked && s.Product.Amount > 0).ToList();
+                services.ForEach(service =>
+                {
+                    var xMeters = XElement.Parse("<Meters/>");
+                    service.Meters.ForEach(m => xMeters.Add(new XElement("Meter",
+                                                        new XElement("OldValue", m.OldValue.ToString("0.00", System.Globalization.CultureInfo.InvariantCulture)),
+                                                        new XElement("NewValue", m.NewValue.ToString("0.00", System.Globalization.CultureInfo.InvariantCulture)),
+                                                        new XElement("Amount", m.Amount.ToString(System.Globalization.CultureInfo.InvariantCulture)),
+                                                        new XElement("Id", m.MeterId),
+                                                        new XElement("Name", m.Name),
+                                                        new XElement("Unit", m.Unit))));
+                    var xPaymentInfo = XElement.Parse("<PaymentInfo/>");
+                    xPaymentInfo.Add(xMeters);
+                    service.Product.Commission = ServiceHelper.GetCommission(service.Product.ServiceId, service.Product.Amount);
+                    service.Product.Items.RemoveAll(item => item.Name == "PaymentInfo");
+                    service.Product.Items.Add(new Item("", "PaymentInfo", xPaymentInfo.ToString()));
+                    service.Product.ProductName = service.ServiceNameGet;
+                    UserContext.CurrentService.Products.Add(service.Product);
+                    UserContext.CurrentTransaction.Products.Add(service.Product);
+                });
+                UserContext.CurrentTransaction.Amount = Amount;
+                UserContext.CurrentTransaction.Commission = UserContext.CurrentService.Products.Sum(p => p.Commission);
+                UserContext.CurrentTransaction.Total = UserContext.CurrentTransaction.Amount + UserContext.CurrentTransaction.Commission;
+                UserContext.CurrentOperation = "payment";
+                SetAccountInfo();
+            }
+            finally
+            {
+                // a failure too lets the next press through
+                IsPaymentSend = false;
+            }
             ControlHelper.SetControl<PaymentControl>(this);
         }
 

@@ -31,6 +31,8 @@ namespace ValdaLor.Clients.Forms
         /// </summary>
         internal static string ServerMessage(Exception ex)
         {
+            if (ex is System.Net.WebException)
+                return "Немає зв'язку з сервером";
             try
             {
                 return (string)JObject.Parse(ex.Message)["Message"] ?? ex.Message;

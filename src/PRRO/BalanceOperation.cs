@@ -99,7 +99,7 @@ namespace ValdaLor.Clients.PRRO
 
             if (SaveBalance(operation))
             {
-                this.operationComplete(operation.guid);
+                this.operationComplete?.Invoke(operation.guid);
             }
         }
 
@@ -291,6 +291,7 @@ namespace ValdaLor.Clients.PRRO
         public decimal GetIncomeCash()
         {
             var ret = 0.0m;
+            lock (locker)
             if (File.Exists(operationLocation))
             {
                 ret = File.ReadAllLines(operationLocation).ToList().Where(a => a != "")
@@ -303,6 +304,7 @@ namespace ValdaLor.Clients.PRRO
         public decimal GetOutgoingCash()
         {
             decimal ret = 0.0m;
+            lock (locker)
             if (File.Exists(operationLocation))
             {
                 ret = File.ReadAllLines(operationLocation).ToList().Where(a => a != "")
@@ -316,6 +318,7 @@ namespace ValdaLor.Clients.PRRO
         public decimal GetCash()
         {
             var ret = 0.0m;
+            lock (locker)
             if (File.Exists(operationLocation))
             {
                 ret = File.ReadAllLines(operationLocation).ToList().Where(a => a != "")
@@ -328,6 +331,7 @@ namespace ValdaLor.Clients.PRRO
         public decimal GetVoidCash()
         {
             var ret = 0.0m;
+            lock (locker)
             if (File.Exists(operationLocation))
             {
                 ret = File.ReadAllLines(operationLocation).ToList().Where(a => a != "")

@@ -14,6 +14,7 @@ namespace ValdaLor.Clients.Providers
         public void Login(string login, int objectId, string password)
         {
             HostClient.getInstance().ApiPath = ConfigurationManager.AppSettings["ApiUrl"];
+            tries = 0;
 
             HostClient.getInstance().SignIn(login, objectId, password, () => SignInSuccessful());
         }

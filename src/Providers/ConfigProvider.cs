@@ -365,16 +365,20 @@ namespace ValdaLor.Clients.Providers
             receipt = receipt.Replace("<b>", "&lt;b&gt;");
             receipt = receipt.Replace("</b>", "&lt;/b&gt;");
 
+            // Values go in as XML text (& and < escaped), so that a condition holding one still
+            // parses; the text outside the conditions is unescaped at the end.
+            Func<string, string> text = v => (v ?? "").Replace("&", "&amp;").Replace("<", "&lt;");
+
             UserContext.Receipts.Parameters.ForEach(p =>
             {
                 if (receipt.Contains("{" + p.Name + "}"))
-                    receipt = receipt.Replace("{" + p.Name + "}", p.Value);
+                    receipt = receipt.Replace("{" + p.Name + "}", text(p.Value));
             });
 
             parameters.ToList().ForEach(p =>
             {
                 if (receipt.Contains("{" + p.Key + "}"))
-                    receipt = receipt.Replace("{" + p.Key + "}", p.Value);
+                    receipt = receipt.Replace("{" + p.Key + "}", text(p.Value));
             });
 
             int l = 0;
@@ -407,6 +411,7 @@ namespace ValdaLor.Clients.Providers
 
             receipt = receipt.Replace("&lt;b&gt;", "<b>");
             receipt = receipt.Replace("&lt;/b&gt;", "</b>");
+            receipt = receipt.Replace("&lt;", "<").Replace("&amp;", "&");
 
             return receipt;
         }

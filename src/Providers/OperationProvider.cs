@@ -28,8 +28,8 @@ namespace ValdaLor.Clients.Providers
     {
         static string OperationUrl = System.Configuration.ConfigurationManager.AppSettings["OperationUrl"];
         /// <summary>
-        /// Events waiting to be reported. Sync empties this queue into each status it builds, so
-        /// each queued event is dequeued exactly once.
+        /// Events waiting to be reported. Sync copies this queue into each status it builds and
+        /// dequeues the events once the server has taken the status, so a failed call keeps them.
         /// </summary>
         public static Queue<TerminalLogInfo> terminalEvents = new Queue<TerminalLogInfo>();
 
@@ -177,11 +177,10 @@ namespace ValdaLor.Clients.Providers
 
                 if (terminalEvents.Count > 0)
                 {
-                    // Drains every queued event into status.Logs in queue order. The initializer
+                    // Copies every queued event into status.Logs in queue order. The initializer
                     // does not set Logs, so it must already be a list when the status is created.
-                    while (terminalEvents.Count > 0)
+                    foreach (TerminalLogInfo tli in terminalEvents.ToArray())
                     {
-                        TerminalLogInfo tli = terminalEvents.Dequeue();
                         status.Logs.Add(tli);
                     }
                 }
@@ -192,21 +191,20 @@ namespace ValdaLor.Clients.Providers
                 Logger.FileWrite("SyncEx.Request: " + Utilities.ClassToString(status));
                 // Sync is static and the client field belongs to an instance, so the call goes
                 // through the instance held in UserContext. The result is not examined: any reply
-                // that does not throw counts as connected.
+                // that does not throw counts as connected, and the events it carried are reported.
                 ProcessStatusResult result = UserContext.OperationProvider.ProcessStatus(status);
+                status.Logs.ForEach(tli => terminalEvents.Dequeue());
 
                 UserContext.SyncMessage = "CONNECTED";
             }
             catch (System.Web.HttpException he)
             {
-                // Only an HttpException with ErrorCode 403 sets the restart message and is logged.
-                // Any other HttpException is caught without changing SyncMessage, so the previous
-                // state stays in place.
-                if (he.ErrorCode == 403)
-                {
+                // The server's HTTP status: 403 asks for a restart, any other reports DISCONNECTED.
+                if (he.GetHttpCode() == 403)
                     UserContext.SyncMessage = "DISCONNECTED Перезапустіть термінал";
-                    Logger.FileWrite("ProcessStatus.Exception: " + he.Message);
-                }
+                else
+                    UserContext.SyncMessage = "DISCONNECTED";
+                Logger.FileWrite("ProcessStatus.Exception: " + he.Message);
             }
             catch (Exception e)
             {
@@ -276,10 +274,10 @@ namespace ValdaLor.Clients.Providers
 
 
                 // Slot 0 is used for the login and again for the certificate and key lookups. The
-                // password is a fixed prefix plus the request's ObjectId, so it differs for each
-                // terminal.
+                // password is the KeyStorePassword setting with the request's ObjectId in it, so it
+                // differs for each terminal.
                 int slot = 0;
-                var password = string.Format("gardatro{0}", request.ObjectId);
+                var password = string.Format(ConfigurationManager.AppSettings["KeyStorePassword"], request.ObjectId);
 
                 // Подключение к ключу (используется серверная часть клиента и устройство id карта = 0)
                 store.login(slot,

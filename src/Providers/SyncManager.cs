@@ -21,7 +21,6 @@ namespace ValdaLor.Clients.Providers
 
         public static void ServiceThread(Object state)
         {
-            IsServiceThreadWork = true;
             while (IsServiceThreadWork)
             {
                 OperationProvider.Sync();
@@ -29,12 +28,15 @@ namespace ValdaLor.Clients.Providers
                 TimeSpan timeout = TimeSpan.Parse("00:10:00");
                 lock (locker)
                 {
-                    Monitor.Wait(locker, timeout);
+                    // a Stop made during Sync has already pulsed: no wait then
+                    if (IsServiceThreadWork)
+                        Monitor.Wait(locker, timeout);
                 }
             }
         }
         public  static void Start()
         {
+            IsServiceThreadWork = true;
             ThreadPool.QueueUserWorkItem(new WaitCallback(ServiceThread));
         }
 

@@ -194,8 +194,16 @@ namespace ValdaLor.Clients.TCPServer
                                 }
                                 else if (msglen == 127)
                                 {
-                                    Console.WriteLine("TODO: msglen == 127, needs qword to store msglen");
+                                    msglen = (int)BitConverter.ToUInt64(new byte[] { bytes[9], bytes[8], bytes[7], bytes[6], bytes[5], bytes[4], bytes[3], bytes[2] }, 0);
+                                    msgOffset = 10;
                                 }
+
+                                // a frame longer than one read: the buffer takes it whole, the next reads bring its rest
+                                if (bytes.Length < msgOffset + 4 + msglen)
+                                    Array.Resize(ref bytes, msgOffset + 4 + msglen);
+                                int more;
+                                while (mask && msgOffset + 4 + msglen > length && (more = stream.Read(bytes, length, msgOffset + 4 + msglen - length)) > 0)
+                                    length += more;
 
                                 if (msglen == 0)
                                 {
@@ -226,9 +234,9 @@ namespace ValdaLor.Clients.TCPServer
 
                                 Console.WriteLine();
                             }
+                            Console.WriteLine("Client disconnected " + connectedTcpClient.Client.RemoteEndPoint);
                         }
                     }
-                    Console.WriteLine("Client disconnected " + connectedTcpClient.Client.RemoteEndPoint);
                 }
             }
             catch (SocketException socketException)
@@ -244,10 +252,12 @@ namespace ValdaLor.Clients.TCPServer
             }
             catch (InvalidOperationException ex)
             {
+                LogToConsole("InvalidOperationException " + ex.Message);
                 Restart();
             }
             catch (Exception e)
             {
+                LogToConsole("Exception " + e);
                 Restart();
             }
         }
@@ -289,7 +299,7 @@ namespace ValdaLor.Clients.TCPServer
 
         public byte[] GetFrameFromString(string Message, EOpcodeType Opcode = EOpcodeType.Text)
         {
-            var buffer = Encoding.Default.GetBytes(Message);
+            var buffer = Encoding.UTF8.GetBytes(Message);
             return GetFrameFromString(buffer, Opcode);
         }
 

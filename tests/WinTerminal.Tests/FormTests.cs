@@ -1,8 +1,12 @@
 using System;
+using System.IO;
 using System.Linq;
+using System.Net;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using ValdaLor.Clients;
 using ValdaLor.Clients.Forms;
+using ValdaLor.Clients.Providers;
 using Xunit;
 
 namespace WinTerminal.Tests
@@ -136,6 +140,28 @@ namespace WinTerminal.Tests
             }
             finally { proxy(false, ""); }
             Assert.NotNull(UserContext.OperationProvider.GetCollectionOperations(UserContext.CollectSessionId));
+        }
+
+        [Fact]
+        public void AServerOutOfReachIsAnErrorAndItsEventsWait()
+        {
+            var page = t.Open(101);
+            t.Ui(() => Terminal.Field(page, 0).Text = "0501230030");
+            t.Do(page, "bNext");
+            Func<int> reported = () => Regex.Matches(File.ReadAllText(t.StateFile), "платіж відхилено").Count;
+            int before = reported();
+            t.StopServer();
+            try
+            {
+                Assert.Throws<WebException>(() => UserContext.OperationProvider.GetCollectionOperations(UserContext.CollectSessionId));
+                t.Do(t.Page, "bPayment", "tAmount", "10");   // refused: its event waits to be reported
+                OperationProvider.Sync();
+                Assert.Equal("DISCONNECTED", UserContext.SyncMessage);
+            }
+            finally { t.StartServer(); }
+            OperationProvider.Sync();
+            Assert.Equal("CONNECTED", UserContext.SyncMessage);
+            Assert.Equal(before + 1, reported());
         }
 
         [Fact]

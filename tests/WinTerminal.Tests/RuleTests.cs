@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using ValdaLor.Clients;
 using ValdaLor.Clients.Providers;
 using ValdaLor.Services.Common;
@@ -64,6 +65,23 @@ namespace WinTerminal.Tests
             Assert.Contains("Транзакція: 42", receipt);
             transaction.ResponseItems.Add(new Item("", "AccountInfo", "<AccountInfo><Name>Петренко Іван</Name></AccountInfo>"));
             Assert.Contains("Платник: Петренко Іван", ConfigProvider.FormatReceipt(transaction));
+            transaction.ResponseItems["AccountInfo"] = "<AccountInfo><Name>Петренко &amp; Син</Name></AccountInfo>";
+            Assert.Contains("Платник: Петренко & Син", ConfigProvider.FormatReceipt(transaction));
+        }
+
+        [Fact]
+        public void OrderIdsAreNeverRepeated()
+        {
+            var ids = Enumerable.Range(0, 1000).Select(i => UserContext.GetNextOrderId()).ToList();
+            Assert.Equal(ids.Count, ids.Distinct().Count());
+        }
+
+        [Fact]
+        public void ASettingThatFailsKeepsTheOthers()
+        {
+            UserConfig.Set("ReceiptNumber", "1");
+            UserConfig.Set("Receipt Number", "2");   // no name for an XML element
+            Assert.Equal("1", UserConfig.Get("ReceiptNumber"));
         }
     }
 }

@@ -1,6 +1,9 @@
+using System;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using ValdaLor.Clients;
+using WinHost.Client;
 using Xunit;
 
 namespace WinTerminal.Tests
@@ -20,6 +23,12 @@ namespace WinTerminal.Tests
             var tree = (TreeView)Terminal.Get(t.Form, "treeMenu");
             Assert.True(t.Ui(() => tree.Nodes.Count) > 0);
             Assert.DoesNotContain(t.Ui(() => Application.OpenForms.Cast<Form>().ToList()), f => f is ValdaLor.Clients.Forms.LoadingIndicator);
+            // the sign-in's token and the signing certificate stay out of the log
+            string log;
+            using (var reader = new StreamReader(new FileStream(UserContext.LoggerFolder + DateTime.Now.ToString("yyyy-MM-dd") + ".log", FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
+                log = reader.ReadToEnd();
+            Assert.DoesNotContain(HostClient.getInstance().loginSession.AccessToken, log);
+            Assert.DoesNotContain(HostClient.getInstance().certResponse.Cert, log);
         }
 
         [Fact]

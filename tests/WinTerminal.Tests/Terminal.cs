@@ -31,7 +31,7 @@ namespace WinTerminal.Tests
         public readonly List<string> Messages = new List<string>();
         public DialogResult Answer = DialogResult.Yes;
 
-        readonly Process api;
+        Process api;
         readonly Thread ui;
         readonly Dictionary<Type, Action<Form>> dialogs = new Dictionary<Type, Action<Form>>();
         readonly HashSet<Form> handled = new HashSet<Form>();
@@ -39,15 +39,7 @@ namespace WinTerminal.Tests
 
         public Terminal()
         {
-            string root = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../.."));
-            // the stand-in says when it listens: a connection made while its listener starts can crash it
-            var listening = new ManualResetEvent(false);
-            api = new Process { StartInfo = new ProcessStartInfo("dotnet",
-                $"\"{root}/stubs/ApiServer/bin/Release/net10.0/ApiServer.dll\" {ApiPort} \"{StateFile}\"") { UseShellExecute = false, RedirectStandardOutput = true } };
-            api.OutputDataReceived += (s, e) => { if (e.Data != null) listening.Set(); };
-            api.Start();
-            api.BeginOutputReadLine();
-            Assert.True(listening.WaitOne(60000), "the processing-server stand-in did not start");
+            StartServer();
 
             // the POS terminal as Параметри sets it: something listens on the stand-in's port
             UserConfig.Set("TerminalMac", "127.0.0.1");
@@ -72,6 +64,26 @@ namespace WinTerminal.Tests
             ui.SetApartmentState(ApartmentState.STA);
             ui.Start();
             Assert.True(shown.WaitOne(120000), "the main window did not open");
+        }
+
+        /// <summary>Starts the processing-server stand-in; it keeps what it was told in StateFile.</summary>
+        public void StartServer()
+        {
+            string root = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../.."));
+            // the stand-in says when it listens: a connection made while its listener starts can crash it
+            var listening = new ManualResetEvent(false);
+            api = new Process { StartInfo = new ProcessStartInfo("dotnet",
+                $"\"{root}/stubs/ApiServer/bin/Release/net10.0/ApiServer.dll\" {ApiPort} \"{StateFile}\"") { UseShellExecute = false, RedirectStandardOutput = true } };
+            api.OutputDataReceived += (s, e) => { if (e.Data != null) listening.Set(); };
+            api.Start();
+            api.BeginOutputReadLine();
+            Assert.True(listening.WaitOne(60000), "the processing-server stand-in did not start");
+        }
+
+        public void StopServer()
+        {
+            api.Kill();
+            api.WaitForExit();
         }
 
         /// <summary>Runs the handler on each dialog of type T the program opens from now on.</summary>

@@ -23,19 +23,20 @@ namespace WinTerminal.Tests
         /// <summary>A web-shop client of the program's WebSocket server, one connection for all (it serves one client at a time).</summary>
         class WebShop
         {
-            readonly ClientWebSocket ws = new ClientWebSocket();
+            ClientWebSocket ws;
             public WebShop()
             {
                 Terminal.WaitUntil(() =>
                 {
-                    try { ws.ConnectAsync(new Uri("ws://127.0.0.1:2020/"), CancellationToken.None).Wait(); return true; }
+                    try { ws = new ClientWebSocket(); ws.ConnectAsync(new Uri("ws://127.0.0.1:2020/"), CancellationToken.None).Wait(); return true; }
                     catch { return false; }
                 });
             }
 
+            /// <summary>Sends the message as JSON (a string as it is) and returns the answer.</summary>
             public JObject Send(object message)
             {
-                var bytes = Encoding.UTF8.GetBytes(JsonConvert.SerializeObject(message));
+                var bytes = Encoding.UTF8.GetBytes(message as string ?? JsonConvert.SerializeObject(message));
                 ws.SendAsync(new ArraySegment<byte>(bytes), WebSocketMessageType.Text, true, CancellationToken.None).Wait();
                 return Receive();
             }
@@ -48,19 +49,37 @@ namespace WinTerminal.Tests
                 return JObject.Parse(Encoding.UTF8.GetString(buffer, 0, task.Result.Count));
             }
 
-            public string SignIn() => (string)Send(new { Login = "Gardatro", Pass = "<password>" })["Token"];
+            public string SignIn() => (string)Send(new { Login = "Gardatro", Pass = "shop-test-2020" })["Token"];
+
+            /// <summary>Reads what the program still sent, then closes the connection.</summary>
+            public void Leave()
+            {
+                while (ws.ReceiveAsync(new ArraySegment<byte>(new byte[8192]), CancellationToken.None).Wait(1000)) { }
+                ws.Abort();
+            }
         }
 
-        static readonly Lazy<WebShop> connection = new Lazy<WebShop>(() => new WebShop());
+        static Lazy<WebShop> connection = new Lazy<WebShop>(() => new WebShop());
 
         [Fact]
         public void SignsInOnlyWithTheShopsCredentials()
         {
             var shop = connection.Value;
-            Assert.Equal(5, (int)shop.Send(new { Login = "Gardatro", Pass = "wrong" })["Status"]);
-            var answer = shop.Send(new { Login = "Gardatro", Pass = "<password>" });
+            // the shop's password is the tests' App.config setting, not the program's own
+            Assert.Equal(5, (int)shop.Send(new { Login = "Gardatro", Pass = "<password>" })["Status"]);
+            var answer = shop.Send(new { Login = "Gardatro", Pass = "shop-test-2020" });
             Assert.Equal(0, (int)answer["Status"]);
             Assert.Equal(UserContext.tcpServer.clientToken.ToString(), (string)answer["Token"]);
+        }
+
+        [Fact]
+        public void ServesTheNextClientWhenOneLeaves()
+        {
+            var listener = UserContext.tcpServer.tcpListener;
+            connection.Value.Leave();
+            connection = new Lazy<WebShop>(() => new WebShop());
+            Assert.NotNull(connection.Value.SignIn());
+            Assert.Same(listener, UserContext.tcpServer.tcpListener);
         }
 
         [Fact]
@@ -95,6 +114,11 @@ namespace WinTerminal.Tests
             Assert.Equal(100, (int)answer["Status"]);
             Assert.Equal("77", (string)answer["ReceiptID"]);
             Assert.Contains("ЧЕК 77", MainForm.DocumentToPrint);
+            // a message longer than one read of the server, and one that is not JSON, are answered too
+            var lines = Enumerable.Range(1, 400).Select(i => "Рядок чека " + i).ToArray();
+            Assert.Equal(100, (int)shop.Send(new { Receipt = lines, Token = token })["Status"]);
+            Assert.Contains("Рядок чека 400", MainForm.DocumentToPrint);
+            Assert.Equal(3, (int)shop.Send("{\"Orders\": [")["Status"]);
 
             t.Open(101);
             answer = shop.Send(new { OrderGuid = Guid.NewGuid().ToString(), Token = token });

@@ -37,12 +37,20 @@ namespace WinTerminal.Tests
         [Fact]
         public void SettingsCapReceiptCopiesAndPrintTheTestPage()
         {
+            Exception noPrinter = null;
             t.Dialog<SettingsForm>("settingsToolStripMenuItem", f =>
             {
+                // no printer chosen: the test page has nowhere to go
+                var printers = (ComboBox)Terminal.Get(f, "printersBox");
+                int chosen = printers.SelectedIndex;
+                printers.SelectedIndex = -1;
+                noPrinter = Record.Exception(() => Terminal.Click(f, "bPrint"));
+                printers.SelectedIndex = chosen;
                 Terminal.Text(f, "tReceiptNumber", "7");
                 Terminal.Click(f, "bPrint");
                 Terminal.Click(f, "bOk");
             });
+            Assert.Null(noPrinter);
             Assert.Equal("4", UserConfig.Get("ReceiptNumber"));
             Assert.Contains("qwertyuiopasdfghjklzxcvbnm", MainForm.DocumentToPrint);
             UserConfig.Set("ReceiptNumber", "1");

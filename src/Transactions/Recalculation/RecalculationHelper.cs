@@ -63,16 +63,21 @@ namespace ValdaLor.Clients.Transactions.Recalculation
                                             Logger.FileWrite(ex.Message);
                                         }
 
-                                        //recalculate withdraw commission
-                                        decimal commission = CommissionHelper.Calc(commissionConfig, transaction.ServiceId,
-                                            transaction.AmountOriginal, UserContext.CurrentTransaction.GUID);
+                                        try
+                                        {
+                                            //recalculate withdraw commission
+                                            decimal commission = CommissionHelper.Calc(commissionConfig, transaction.ServiceId,
+                                                transaction.AmountOriginal, UserContext.CurrentTransaction.GUID);
 
-                                        recalculatedTransaction.Commission = commission;
-                                        recalculatedTransaction.Amount = recalculatedTransaction.Total - commission;
-
-                                        if (changeProfile)
-                                            //reload original profile
-                                            UserContext.CommissionProfile = (CommissionProfile) originalProfile.Clone();
+                                            recalculatedTransaction.Commission = commission;
+                                            recalculatedTransaction.Amount = recalculatedTransaction.Total - commission;
+                                        }
+                                        finally
+                                        {
+                                            if (changeProfile)
+                                                //reload original profile, a failed calculation too
+                                                UserContext.CommissionProfile = (CommissionProfile) originalProfile.Clone();
+                                        }
                                     }
                                 }
                             }

@@ -149,7 +149,9 @@ namespace WinHost.Client
                             var allResult = Deserialize<Tresponse>(byteArray);
 
                             Logger.FileWrite($"Response: StatusCode {res.StatusCode}");
-                            Logger.FileWrite(str);
+                            // the sign-in's token and the certificate stay out of the log
+                            Logger.FileWrite(System.Text.RegularExpressions.Regex.Replace(str, "(\"(?:AccessToken|UserCertificate|Cert)\"\\s*:\\s*\")[^\"]*\"", "$1***\"",
+                                System.Text.RegularExpressions.RegexOptions.IgnoreCase));
                             result = allResult;
                         }
                     }
@@ -172,10 +174,12 @@ namespace WinHost.Client
                         {
                             string jsonString = reader.ReadToEnd();
                             Logger.FileWrite("Request: " + jsonString);
-                            throw new Exception(jsonString);
+                            throw new System.Web.HttpException((int)res.StatusCode, jsonString);
                         }
                     }
                 }
+                // no answer at all (the network, a timeout, the server's name): the caller learns of it
+                throw;
             }
 
             return result;

@@ -146,7 +146,9 @@ namespace WinHost.Client
                             var allResult = Deserialize<Tresponse>(byteArray);
 
                             Logger.FileWrite($"Response: StatusCode {res.StatusCode}");
-                            Logger.FileWrite(str);
+                            // the sign-in's token and the certificate stay out of the log
+                            Logger.FileWrite(System.Text.RegularExpressions.Regex.Replace(str, "(\"(?:AccessToken|UserCertificate|Cert)\"\\s*:\\s*\")[^\"]*\"", "$1***\"",
+                                System.Text.RegularExpressions.RegexOptions.IgnoreCase));
                             result = allResult;
                         }
                     }
@@ -173,6 +175,8 @@ namespace WinHost.Client
                         }
                     }
                 }
+                // no answer at all (the network, a timeout, the server's name): the caller learns of it
+                throw;
             }
 
             return result;
