@@ -70,9 +70,9 @@ namespace ValdaLor.Clients
             UserContext.tcpServer.Start(2020);
         }
 
-        internal void UnitRro()
+        internal void InitRro()
         {
-            UnitRro(null, null);
+            InitRro(null, null);
         }
 
         private void TcpServer_dataReceived(byte[] data) 
@@ -504,7 +504,7 @@ namespace ValdaLor.Clients
             }
         }
 
-        public bool UnitRro(object sender, EventArgs e)
+        public bool InitRro(object sender, EventArgs e)
         {
             if (UserConfig.Get("PrintOnRro", "false") == "true")
             {
@@ -535,7 +535,7 @@ namespace ValdaLor.Clients
                 return;
             }
 
-            if (!UnitRro(sender, e))
+            if (!InitRro(sender, e))
             {
                 Close();
                 return;

@@ -111,7 +111,7 @@ namespace ValdaLor.Clients
 			{
 				try
 				{
-					MainForm.Instance.UnitRro();
+					MainForm.Instance.InitRro();
 				}
 				catch (Exception ex)
 				{
