@@ -1189,7 +1189,7 @@ namespace ValdaLor.Clients
 
         private void bBasket_Click(object sender, EventArgs e)
         {
-            ControlHelper.GotoMainControl();
+            ControlHelper.GotoBasketControl();
         }
 
         public void RefreshBasket()
@@ -1275,7 +1275,7 @@ namespace ValdaLor.Clients
 
         private void tSearchTemplates_Click(object sender, EventArgs e)
         {
-            ControlHelper.GotoMainControl2();
+            ControlHelper.GotoTemplatesControl();
         }
 
         private void timerRro_Tick(object sender, EventArgs e)

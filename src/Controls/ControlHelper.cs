@@ -44,7 +44,7 @@ namespace ValdaLor.Clients.Controls
         /// <summary>
         /// Сторінка кошика платежів
         /// </summary>
-        public static void GotoMainControl()
+        public static void GotoBasketControl()
         {
             ShowControl(new BasketControl());
         }
@@ -52,7 +52,7 @@ namespace ValdaLor.Clients.Controls
         /// <summary>
         /// Сторінка пошуку шаблонів клієнта
         /// </summary>
-        public static void GotoMainControl2()
+        public static void GotoTemplatesControl()
         {
             ShowControl(new TemplatesControl());
         }

@@ -202,7 +202,7 @@ namespace WinTerminal.Tests
             t.Ui(() => Terminal.Field(page, 0).Text = "0509998877");
             t.Do(page, "bNext");
             Pay("20");
-            t.Ui(() => ControlHelper.GotoMainControl2());
+            t.Ui(() => ControlHelper.GotoTemplatesControl());
             t.Do(t.Page, "bSearch", "tPhone", "0509998877");
             var template = Assert.Single(UserContext.Template);
             Assert.Equal(101, template.ServiceId);
