@@ -992,9 +992,9 @@ namespace ValdaLor.Clients
         //Calc Amount by Total
         void CalcAmount(decimal total)
         {
-            decimal amountMin = 0;
-            decimal amountMax = 0;
-            UserContext.CurrentService.CalcAmount(total, ref amountMin, ref amountMax);
+            decimal amount = 0;
+            decimal commission = 0;
+            UserContext.CurrentService.CalcAmount(total, ref amount, ref commission);
 
         }
 

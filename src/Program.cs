@@ -36,11 +36,11 @@ namespace ValdaLor.Clients
 			}
 			Application.EnableVisualStyles();
 			Application.SetCompatibleTextRenderingDefault(false);
-			string thisWay = Environment.CurrentDirectory;
-			string frmfix = ReadOut();
-			if (!frmfix.Substring(10, frmfix.Length - 10).Contains(thisWay))
+			string currentFolder = Environment.CurrentDirectory;
+			string registryOutput = ReadOut();
+			if (!registryOutput.Substring(10, registryOutput.Length - 10).Contains(currentFolder))
 			{
-				RegisterComponent(thisWay);
+				RegisterComponent(currentFolder);
 			}
 			Application.Run(new MainForm());
 			SyncManager.Stop();

@@ -102,8 +102,8 @@ namespace ValdaLor.Clients.Providers
                     try
                     {
                         XElement root = XElement.Parse(p.Value);
-                        Dictionary<string, string> test = GetItemElements(root, root.Name.LocalName);
-                        test.ToList().ForEach(e =>
+                        Dictionary<string, string> elements = GetItemElements(root, root.Name.LocalName);
+                        elements.ToList().ForEach(e =>
                         {
                             if (!parameters.ContainsKey(e.Key))
                                 parameters.Add(e.Key, e.Value);
@@ -224,8 +224,8 @@ namespace ValdaLor.Clients.Providers
                 try
                 {
                     XElement root = XElement.Parse(p.Value);
-                    Dictionary<string, string> test = GetItemElements(root, root.Name.LocalName);
-                    test.ToList().ForEach(e =>
+                    Dictionary<string, string> elements = GetItemElements(root, root.Name.LocalName);
+                    elements.ToList().ForEach(e =>
                     {
                         if (!parameters.ContainsKey(e.Key))
                             parameters.Add(e.Key, e.Value);
