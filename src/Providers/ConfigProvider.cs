@@ -83,12 +83,12 @@ namespace ValdaLor.Clients.Providers
                 parameters.Add("TerminalAddress", UserContext.Address);
             
 
-            foreach (Item i in (List<Item>)transaction.RequestItems)
+            foreach (Item i in transaction.RequestItems)
             {
                 if (!parameters.ContainsKey(i.Name))
                     parameters.Add(i.Name, i.Value);
             }
-            foreach (Item i in (List<Item>)transaction.ResponseItems)
+            foreach (Item i in transaction.ResponseItems)
             {
                 if (!parameters.ContainsKey(i.Name))
                     parameters.Add(i.Name, i.Value);
@@ -207,12 +207,12 @@ namespace ValdaLor.Clients.Providers
                 parameters.Add("TerminalAddress", UserContext.Address);
 
 
-            foreach (Item i in (List<Item>)item.Transaction.RequestItems)
+            foreach (Item i in item.Transaction.RequestItems)
             {
                 if (!parameters.ContainsKey(i.Name))
                     parameters.Add(i.Name, i.Value);
             }
-            foreach (Item i in (List<Item>)item.Transaction.ResponseItems)
+            foreach (Item i in item.Transaction.ResponseItems)
             {
                 if (!parameters.ContainsKey(i.Name))
                     parameters.Add(i.Name, i.Value);

@@ -144,7 +144,7 @@ namespace ValdaLor.Clients.Providers
                 // Example: active services 3 and 15 give "3 15". The CRC32 of its UTF-8 bytes
                 // becomes ServicesVersion, so the value follows both the set and the order of the
                 // services.
-                string servicesCrc = String.Join(" ", UserContext.ActiveServices.Select(i => ((int)i).ToString()).ToArray());
+                string servicesCrc = String.Join(" ", UserContext.ActiveServices.Select(i => i.ToString()).ToArray());
                 ICSharpCode.SharpZipLib.Checksum.Crc32 crc = new ICSharpCode.SharpZipLib.Checksum.Crc32();
                 crc.Update(Encoding.UTF8.GetBytes(servicesCrc));
                
@@ -230,17 +230,16 @@ namespace ValdaLor.Clients.Providers
         /// </summary>
         WinHost.Client.HostClient client = WinHost.Client.HostClient.getInstance() ;
         /// <summary>
-        /// Changes request.Items in place. The casts require Items to be a List&lt;Item&gt; and Sum
-        /// to be a List&lt;Sum&gt;; any other type throws InvalidCastException. Non-payment
-        /// requests are sent with none of the removed items, the signature items of an earlier request included.
+        /// Changes request.Items in place. Non-payment requests are sent with none of the removed
+        /// items, the signature items of an earlier request included.
         /// </summary>
         public ValdaLor.Services.Public.TransactionResponse DoTransaction(ValdaLor.Services.Public.TransactionRequest request, int timeout = 100)
         {
-            ((List<Item>)(request.Items)).RemoveAll(item => item.Name == "CollectSessionId");
-            ((List<Item>)(request.Items)).RemoveAll(item => item.Name == "CollectUserId");
-            ((List<Item>)(request.Items)).RemoveAll(item => item.Name == "Sign");
-            ((List<Item>)(request.Items)).RemoveAll(item => item.Name == "SignTimeStamp");
-            ((List<Item>)(request.Items)).RemoveAll(item => item.Name == "AvtorBuffer" || item.Name == "AvtorSign");
+            request.Items.RemoveAll(item => item.Name == "CollectSessionId");
+            request.Items.RemoveAll(item => item.Name == "CollectUserId");
+            request.Items.RemoveAll(item => item.Name == "Sign");
+            request.Items.RemoveAll(item => item.Name == "SignTimeStamp");
+            request.Items.RemoveAll(item => item.Name == "AvtorBuffer" || item.Name == "AvtorSign");
             
             // Only payments are signed. The signed string is
             // RequestId;System;ServiceId;ObjectId;amount;date;account. The amount comes from the
@@ -258,12 +257,12 @@ namespace ValdaLor.Clients.Providers
                             + string.Format("{0};", request.System)
                             + string.Format("{0};", request.ServiceId)
                             + string.Format("{0};", request.ObjectId)
-                            + ((((List<Sum>)request.Sum)?.Find(s => s.PaymentType == PaymentType.Cash || s.PaymentType == PaymentType.Voucher) ?? request.Sum?.FirstOrDefault())?.Amount ?? 0m).ToString("##.00", System.Globalization.CultureInfo.InvariantCulture) + ";"
+                            + ((request.Sum?.Find(s => s.PaymentType == PaymentType.Cash || s.PaymentType == PaymentType.Voucher) ?? request.Sum?.FirstOrDefault())?.Amount ?? 0m).ToString("##.00", System.Globalization.CultureInfo.InvariantCulture) + ";"
                             + request.DateInput.ToString("yyyy-MM-dd HH:mm:ss") + ";"
-                            +( (List<Item>)request.Items).Find(e => e.Name == "Account")?.Value;
+                            + request.Items.Find(e => e.Name == "Account")?.Value;
 
                 // Добавляем строку для подписи в items как AvtorBuffer 
-                ((List<Item>)(request.Items)).Add(new Item("", "AvtorBuffer", AvtorBuffer));
+                request.Items.Add(new Item("", "AvtorBuffer", AvtorBuffer));
 
                 // Преобразует строку для подписи в массив
                 byte[] data = System.Text.Encoding.UTF8.GetBytes(AvtorBuffer);
@@ -304,10 +303,10 @@ namespace ValdaLor.Clients.Providers
                 string sign = Convert.ToBase64String(cms.getEncoded());
 
                 // Добавляем подпись в items как AvtorSign 
-                ((List<Item>)(request.Items)).Add(new Item("", "AvtorSign", sign));
+                request.Items.Add(new Item("", "AvtorSign", sign));
 
-                ((List<Item>)(request.Items)).Add(new Item("", "CollectSessionId", UserContext.CollectSessionId.ToString()));
-                ((List<Item>)(request.Items)).Add(new Item("", "CollectUserId", UserContext.UserId.ToString()));
+                request.Items.Add(new Item("", "CollectSessionId", UserContext.CollectSessionId.ToString()));
+                request.Items.Add(new Item("", "CollectUserId", UserContext.UserId.ToString()));
             }
             
             // For payments the request now carries AvtorBuffer, AvtorSign, CollectSessionId and
