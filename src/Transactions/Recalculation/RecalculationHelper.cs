@@ -31,7 +31,7 @@ namespace ValdaLor.Clients.Transactions.Recalculation
 
                     switch (transaction.OperationId)
                     {
-                        case 7: //withdraw   
+                        case (short)OperationType.BadPayment: //withdraw
                             {
                                 if (transaction.Cash == 0)
                                 {
