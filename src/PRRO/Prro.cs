@@ -147,16 +147,12 @@ namespace ValdaLor.Clients.PRRO
 
         public static bool OpenShift()
         {
-            String loginName = UserContext.UserName;
-            bool IsOpened = false;
-
-            return IsOpened;
+            return false;
         }
 
         public static bool SendZReport()
         {
-            bool IsOK = false;
-            return IsOK;
+            return false;
         }
     }
 }

@@ -381,8 +381,6 @@ namespace ValdaLor.Clients.Providers
                     receipt = receipt.Replace("{" + p.Key + "}", text(p.Value));
             });
 
-            int l = 0;
-
             while (true)
             {
                 int idx1 = receipt.IndexOf("<if", 0);
@@ -392,7 +390,6 @@ namespace ValdaLor.Clients.Providers
                 }
 
                 int idx2 = receipt.IndexOf("if>", idx1);
-                l = idx2 + 2;
 
                 string ifString = receipt.Substring(idx1, (idx2 - idx1 + 3));
                 XElement r = XElement.Parse(ifString);
@@ -464,10 +461,7 @@ namespace ValdaLor.Clients.Providers
 
         public static Binding GetMerchantConfig(Int32 serviceId)
         {
-            Binding merchant = null;
-            merchant = new Binding { AcquirerId = 1005, MerchantId = "not found", MerchantKey = "ПРИКЛАДБАНК, АТ" };
-
-            return merchant;
+            return new Binding { AcquirerId = 1005, MerchantId = "not found", MerchantKey = "ПРИКЛАДБАНК, АТ" };
         }
     }
 }

@@ -249,9 +249,6 @@ namespace ValdaLor.Clients.Providers
             // leaves the string ending in ';'.
             if(request.Operation == TransactionOperation.Payment)
             {
-                // TerminalCode для шифрования  
-                var SignKey = string.Format("AvtorSignKey_{0}", request.ObjectId);
-
                 // Подготовка строки для подписи (см. док "Авторизация УДП-3 - Клентам.docx")
                 var AvtorBuffer = string.Format("{0};", request.RequestId)
                             + string.Format("{0};", request.System)
