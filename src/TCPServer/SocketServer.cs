@@ -235,6 +235,7 @@ namespace ValdaLor.Clients.TCPServer
                                 Console.WriteLine();
                             }
                             Console.WriteLine("Client disconnected " + connectedTcpClient.Client.RemoteEndPoint);
+                            connectedTcpClient = null;
                         }
                     }
                 }

@@ -83,6 +83,26 @@ namespace WinTerminal.Tests
         }
 
         [Fact]
+        public void DropsThePaymentResultOfAShopThatLeftAndServesTheNext()
+        {
+            var shop = connection.Value;
+            var server = UserContext.tcpServer;
+            var listener = server.tcpListener;
+            Assert.Equal(6, (int)shop.Send(new { Orders = new[] { "20250005" }, Token = shop.SignIn() })["Orders"][0]["Status"]);
+            shop.Leave();
+            var client = server.GetType().GetField("connectedTcpClient", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+            Terminal.WaitUntil(() => !(client.GetValue(server) as System.Net.Sockets.TcpClient)?.Connected ?? true);
+            Terminal.WaitForTheDesk();
+            decimal cash = UserContext.balance.Cash, total = Assert.Single(UserContext.Basket).Total;
+            t.Ui(() => Terminal.Click(t.Page, "bPayment"));
+            Terminal.WaitUntil(() => UserContext.balance.Cash == cash + total);
+
+            connection = new Lazy<WebShop>(() => new WebShop());
+            Assert.Equal(0, (int)connection.Value.Send(new { Login = "Gardatro", Pass = "shop-test-2020" })["Status"]);
+            Assert.Same(listener, server.tcpListener);
+        }
+
+        [Fact]
         public void TakesAnOrderIntoTheBasketAndReportsItsPayment()
         {
             var shop = connection.Value;
